@@ -334,6 +334,16 @@ public partial class FPI : MonoBehaviour
         Master.caller.Listen("", OnEndDoubleCash);
     }
 
+    void OnBeginDoubleCash()
+    {
+        UpdateConsumableDisplay();
+    }
+
+    void OnEndDoubleCash()
+    {
+        UpdateConsumableDisplay();
+    }
+
     void StartMissions()
     {
         FPM.StartMissions();

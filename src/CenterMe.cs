@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CenterMe : MonoBehaviour
+{
+	public void GetRends() => throw null;
+}

@@ -1,0 +1,4 @@
+public class ConfigureStats
+{
+	public int currentChar;
+}

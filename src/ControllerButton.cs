@@ -1,0 +1,1 @@
+public enum ControllerButton { Mouse0 }

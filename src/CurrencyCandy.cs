@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+public class CurrencyCandy : MonoBehaviour
+{
+	public Transform target;
+	public Action act;
+	public void init2() => throw null;
+}

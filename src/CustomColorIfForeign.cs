@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CustomColorIfForeign : MonoBehaviour
+{
+	public Color initialColor;
+	public Color color;
+}

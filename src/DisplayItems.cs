@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class DisplayItems : MonoBehaviour
+{
+	public void ShowLastBoss() => throw null;
+}

@@ -1,0 +1,4 @@
+public static class FPM
+{
+	public static void StartMissions() => throw null;
+}

@@ -1,0 +1,5 @@
+public class GooglePlayCloudSave
+{
+	public static GooglePlayCloudSave Instance => throw null;
+	public void SaveToCloud(string saveName, bool b = false) => throw null;
+}

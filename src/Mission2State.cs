@@ -1,0 +1,1 @@
+public enum Mission2State { locked, available, selected, accomplished, finished, achievement }

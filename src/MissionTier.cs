@@ -1,0 +1,4 @@
+public class MissionTier : MissionDisplayPart2
+{
+	public void decrease() => throw null;
+}

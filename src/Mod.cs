@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public class Mod
+{
+	public static List<Mod> mods;
+}

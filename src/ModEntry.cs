@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ModEntry : MonoBehaviour
+{
+	public void Setup(Mod mod) => throw null;
+	public void OnSelect() => throw null;
+}

@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using CodeStage.AntiCheat.ObscuredTypes;
+
+public class Progress
+{
+	// obscured counters (read with (int)/(long)/(float)/(bool) casts, ++/--)
+	public ObscuredInt rift, candiesTotal, candyGiveaway, cashMultFromNewGameLevel, chestLevel, chiliBomb, fuelFajita,
+		paparazziPepper, willDoubleMoney, popTarts, overclockLevel, recipePieces, startingCashLevel, tokenMultiplierLevel;
+	public ObscuredLong golds, candyDust, goldsInChest;
+	public ObscuredFloat bestDistance, bestDistanceRift;
+	public ObscuredBool reachedBag;
+	// plain values
+	public int ngp, numKeys, lastStep, candyDustThisGame, riftGummyColor1, riftGummyColor2, riftGummyColor3;
+	public float lastBossHealth;
+	public string currentSale;
+	public List<float> bonusPercentAppear1, bonusPercentAppear2;
+	public List<string> activeMods, unlockedMods, characters;
+	public bool hadTuto, firstLaunch, recipesSeen, recipesUnlocked, glitchUnlocked, glitchSeen, timeTravelUnlocked,
+		timeTravelSeen, justFinishedRift, shownRiftReset, consumablesAvailable, portalOpen, firstTimedPinata,
+		checkedRecipesForStuff, checkedGlitchForStuff, isAerodynamicsUnlocked, isRatingFlowUnlocked, isRatingFlowUnlocked2,
+		clickedMissions, wasInSale, polloPlayed, buffedOut, previouslyBuffedOut, opponents3Available, opponents4Available,
+		opponents5Available, isStrengthUnlocked, isCakeCarverUnlocked, isCopControlUnlocked, isCorruptedCopsUnlocked,
+		isLuckyGummyUnlocked, isBodyBuildingUnlocked, isLuckUnlocked, isBarrelUnlocked, isFlappyUnlocked, isCactusUnlocked,
+		isDrillUnlocked, opponentsAvailable, portalOpenedOnce, isStompInDoorUnlocked;
+	// only copied across SaveObject.NewGame() in FPI.NewGamePlusActivate3: type not determined by usage
+	public bool showNyan, drillHit, adGummy, flashUnlocked;
+	public List<string> unlockedRecipes, listOfCaughtSpecials;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ProxyForMoneyShop : MonoBehaviour
+{
+	public void updateFlash(string productId) => throw null;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Rotate : MonoBehaviour
+{
+	public float rotateSpeed;
+}

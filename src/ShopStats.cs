@@ -1,0 +1,5 @@
+public static class ShopStats
+{
+	public static int[] keysForChest;
+	public static int dustNeeded;
+}

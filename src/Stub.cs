@@ -1,0 +1,4 @@
+public static class Stub
+{
+	public static bool lowMemory;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TextWidthLimiter : MonoBehaviour
+{
+	public int myWidth;
+}

@@ -1,0 +1,4 @@
+public static class UIControl
+{
+	public static bool canControl;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UIReactionShowLauncha : MonoBehaviour
+{
+	public void OnClick() => throw null;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UISlider : MonoBehaviour
+{
+	public float percent { get => throw null; set => throw null; }
+}
