@@ -2,5 +2,8 @@ using UnityEngine;
 
 public class DisplayItems : MonoBehaviour
 {
-	public void ShowLastBoss() => throw null;
+	public void ShowLastBoss()
+	{
+		transform.FindChild("lastBoss").gameObject.SetActive(true);
+	}
 }

@@ -410,7 +410,7 @@ public partial class FPI : MonoBehaviour
         CheckIfLatestVersion();
         SetVolumes();
         if (!newGamePlussing)
-            MissionMaster2.Reload(SaveObject.Get<MissionSave>().activeMissions, SaveObject.Get<MissionSave>().finishedIds, SaveObject.Get<MissionSave>().unlocks);
+            MissionMaster2.Reload(SaveObject.Get<MissionSave>().activeMissions, SaveObject.Get<MissionSave>().finishedIds, SaveObject.Get<MissionSave>().unlocks, SaveObject.Get<Progress>().hadTuto);
         if (MissionMaster2.started) PuppetMaster.WaitToDo(() =>
         {
             if (SaveObject.Get<Progress>().ngp == 0 && (int)SaveObject.Get<Progress>().rift == 0 && !SaveObject.Get<Progress>().hadTuto)
@@ -1655,6 +1655,7 @@ public partial class FPI : MonoBehaviour
             UIButton.specialPermissions.Remove("buyButton");
             UIButton.specialPermissions.Add("buyButton");
             Puppet.instantiate("KeyForChest", pos + new Vector3(0, 0, -400));
+            PuppetMaster.WaitToDo(OnSpawnKeyFinished, 60);
         }
     }
 

@@ -1,5 +1,6 @@
+// Stand-in for the Google Play cloud save: the player is signed out, so nothing is kept in the cloud.
 public class GooglePlayCloudSave
 {
-	public static GooglePlayCloudSave Instance => throw null;
-	public void SaveToCloud(string saveName, bool b = false) => throw null;
+	public static GooglePlayCloudSave Instance { get; } = new GooglePlayCloudSave();
+	public void SaveToCloud(string saveName, bool b = false) { }
 }

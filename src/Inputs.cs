@@ -1,7 +1,14 @@
 using System;
+using UnityEngine;
 
+// Controller buttons read as the key of the same name (Mouse0: a tap anywhere), on PuppetMaster's puppet.
 public static class Inputs
 {
-	public static void RegisterControl(InputPhase phase, ControllerButton button, int player, Action act, int a, int b) => throw null;
-	public static void UnRegisterControl(InputPhase phase, ControllerButton button, int player, Action act) => throw null;
+	public static void RegisterControl(InputPhase phase, ControllerButton button, int player, Action act, int a, int b)
+		=> PuppetMaster.puppet.RegisterControl(phase, Key(button), act, null, a, b);
+
+	public static void UnRegisterControl(InputPhase phase, ControllerButton button, int player, Action act)
+		=> PuppetMaster.puppet.UnRegisterControl(Key(button), act);
+
+	static KeyCode Key(ControllerButton button) => (KeyCode) Enum.Parse(typeof(KeyCode), button.ToString());
 }

@@ -1,7 +1,10 @@
 public static class Master
 {
-	public static Caller caller;
+	public static Caller caller = new Caller();
 	public static bool ingame;
-	public static int version;
-	public static void MandatoryInitialize() => throw null;
+	// Data version of the save format: FPI.CheckIfLatestVersion migrates saves older than 4 and 6.
+	public static int version = 6;
+
+	// FPI calls it first thing in Awake: every start reads the last save.
+	public static void MandatoryInitialize() => SaveObject.Load(SaveObject.saveName);
 }

@@ -10,6 +10,7 @@ public class MissionIconWithProgress : MissionDisplayPart2 {
 	}
 	
 	public override void update (Mission2 mission2, bool updateProgress)	{
+		if(icon == null) Awake();
 		// Clips the icon height to the progress fraction: 0.4 shows the bottom 40%.
 		icon.clipTopRight = new Vector2(1, mission2.progressPercent);
 		icon.SetSprite(mission2.picture);

@@ -11,6 +11,7 @@ public class MissionProgress : MissionDisplayPart2 {
 		if(updateProgress && !isProgressDisplay){
 			return;
 		}
+		if(txt == null) Awake();
 		// Shows the stored data progress against the goal, e.g. "3 / 10".
 		txt.text = mission2.data.progress + " / " + mission2.goal;
 	}

@@ -11,11 +11,12 @@ public class Progress
 	public ObscuredBool reachedBag;
 	// plain values
 	public int ngp, numKeys, lastStep, candyDustThisGame, riftGummyColor1, riftGummyColor2, riftGummyColor3;
-	public float lastBossHealth;
-	public string currentSale;
-	public List<float> bonusPercentAppear1, bonusPercentAppear2;
-	public List<string> activeMods, unlockedMods, characters;
-	public bool hadTuto, firstLaunch, recipesSeen, recipesUnlocked, glitchUnlocked, glitchSeen, timeTravelUnlocked,
+	public float lastBossHealth = LastBoss.bossHealth;
+	public string currentSale = "";
+	public List<float> bonusPercentAppear1 = new List<float>(), bonusPercentAppear2 = new List<float>();
+	public List<string> activeMods = new List<string>(), unlockedMods = new List<string>(),
+		characters = new List<string> { "burrito", "pollo", "pineapple" };
+	public bool hadTuto, firstLaunch = true, recipesSeen, recipesUnlocked, glitchUnlocked, glitchSeen, timeTravelUnlocked,
 		timeTravelSeen, justFinishedRift, shownRiftReset, consumablesAvailable, portalOpen, firstTimedPinata,
 		checkedRecipesForStuff, checkedGlitchForStuff, isAerodynamicsUnlocked, isRatingFlowUnlocked, isRatingFlowUnlocked2,
 		clickedMissions, wasInSale, polloPlayed, buffedOut, previouslyBuffedOut, opponents3Available, opponents4Available,
@@ -24,5 +25,5 @@ public class Progress
 		isDrillUnlocked, opponentsAvailable, portalOpenedOnce, isStompInDoorUnlocked;
 	// only copied across SaveObject.NewGame() in FPI.NewGamePlusActivate3: type not determined by usage
 	public bool showNyan, drillHit, adGummy, flashUnlocked;
-	public List<string> unlockedRecipes, listOfCaughtSpecials;
+	public List<string> unlockedRecipes = new List<string>(), listOfCaughtSpecials = new List<string>();
 }

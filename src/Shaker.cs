@@ -1,7 +1,13 @@
 using UnityEngine;
+using DG.Tweening;
 
 /// <summary>Type name not visible in the code (only `GameHelper.instance.shaker`): invented.</summary>
 public class Shaker
 {
-	public void Shock(float duration, Vector2 amplitude, int a, float b) => throw null;
+	internal Transform target;
+
+	public void Shock(float duration, Vector2 amplitude, int a, float b)
+	{
+		target.DOShakePosition(duration, Mathf.Max(amplitude.x, amplitude.y), a);
+	}
 }

@@ -1,6 +1,26 @@
 using UnityEngine;
 
+// On the built-in font fallback: shrinks its TextMesh when a line grows wider than myWidth (tk2d's word
+// wrap width, in font units; 0 is no limit).
 public class TextWidthLimiter : MonoBehaviour
 {
 	public int myWidth;
+	TextMesh tm;
+	float size;
+	string seen;
+
+	void LateUpdate()
+	{
+		if(tm == null){
+			tm = GetComponent<TextMesh>();
+			size = tm.characterSize;
+		}
+		if(tm.text == seen) return;
+		seen = tm.text;
+		int longest = 0;
+		foreach(var line in seen.Split('\n')) longest = Mathf.Max(longest, line.Length);
+		// a character is about half an em wide
+		float width = longest * tm.fontSize * .5f;
+		tm.characterSize = myWidth > 0 && width > myWidth ? size * myWidth / width : size;
+	}
 }

@@ -8,5 +8,5 @@ public class Times
 	public ObscuredFloat lastPinataTick, doubleMoneyTimeLeft, lastChestOpened;
 	public ObscuredBool pinataReady;
 	public bool inSale;
-	public List<string> flashSold;
+	public List<string> flashSold = new List<string>();
 }

@@ -1,4 +1,5 @@
+// Global input gate: FPI turns it off during transitions and animations.
 public static class UIControl
 {
-	public static bool canControl;
+	public static bool canControl = true;
 }

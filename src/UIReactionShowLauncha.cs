@@ -1,6 +1,10 @@
 using UnityEngine;
 
+// A launcha shown on a tap: FPI.ClickParent forwards its button's tap here, which shows this object's page.
 public class UIReactionShowLauncha : MonoBehaviour
 {
-	public void OnClick() => throw null;
+	public void OnClick()
+	{
+		GetComponent<UIPage>().Show();
+	}
 }

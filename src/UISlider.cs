@@ -2,5 +2,6 @@ using UnityEngine;
 
 public class UISlider : MonoBehaviour
 {
-	public float percent { get => throw null; set => throw null; }
+	// 0..1
+	public float percent { get; set; }
 }

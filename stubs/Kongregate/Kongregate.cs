@@ -1,15 +1,14 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for the Kongregate SDK: the Kongregate window is not opened; what it would open is printed.
 
 public class KongregateAPI
 {
-    public static KongregateAPI GetAPI() => throw null;
-    public KongregateMobile Mobile => throw null;
+    static readonly KongregateAPI api = new KongregateAPI();
+    public static KongregateAPI GetAPI() => api;
+    public KongregateMobile Mobile { get; } = new KongregateMobile();
 }
 /// <summary>Type name not visible in the code (only `KongregateAPI.GetAPI().Mobile`): invented.</summary>
 public class KongregateMobile
 {
-    public void OpenKongregateWindow() => throw null;
-    public void OpenKongregateWindow(string target) => throw null;
+    public void OpenKongregateWindow() => UnityEngine.Debug.Log("Kongregate window: home");
+    public void OpenKongregateWindow(string target) => UnityEngine.Debug.Log("Kongregate window: " + target);
 }

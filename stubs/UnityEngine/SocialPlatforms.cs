@@ -1,13 +1,12 @@
+// Stand-in for the Unity engine (UnityEngine.SocialPlatforms): the sign-in interfaces used by Social.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine.SocialPlatforms
 {
-    public interface ILocalUser
-    {
-        bool authenticated { get; }
-        void Authenticate(Action<bool> callback);
-    }
-    public interface IAchievement { }
+	public interface ILocalUser
+	{
+		bool authenticated { get; }
+		void Authenticate(Action<bool> callback);
+	}
+	public interface IAchievement { }
 }
