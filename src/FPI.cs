@@ -410,7 +410,7 @@ public partial class FPI : MonoBehaviour
         CheckIfLatestVersion();
         SetVolumes();
         if (!newGamePlussing)
-            MissionMaster2.Reload(SaveObject.Get<MissionSave>().activeMissions, SaveObject.Get<MissionSave>().finishedIds, SaveObject.Get<MissionSave>().unlocks, SaveObject.Get<Progress>().hadTuto);
+            MissionMaster2.Reload(SaveObject.Get<MissionSave>().activeMissions, SaveObject.Get<MissionSave>().finishedIds, SaveObject.Get<MissionSave>().unlocks, SaveObject.Get<MissionSave>().numMissionsPicked > 0);
         if (MissionMaster2.started) PuppetMaster.WaitToDo(() =>
         {
             if (SaveObject.Get<Progress>().ngp == 0 && (int)SaveObject.Get<Progress>().rift == 0 && !SaveObject.Get<Progress>().hadTuto)
@@ -1344,7 +1344,7 @@ public partial class FPI : MonoBehaviour
         long ea = k.earn2;
         SaveObject.NewGame();
         GooglePlayCloudSave.Instance.SaveToCloud(SaveObject.saveName, true);
-        MissionMaster2.StartWithLoadedLists(SaveObject.Get<MissionSave>().activeMissions, SaveObject.Get<MissionSave>().finishedIds, SaveObject.Get<MissionSave>().unlocks);
+        MissionMaster2.StartWithLoadedLists(SaveObject.Get<MissionSave>().activeMissions, SaveObject.Get<MissionSave>().finishedIds, SaveObject.Get<MissionSave>().unlocks, true);
         k = SaveObject.Get<KongStats>();
         k.bg = pin; k.na = na; k.sp = sp; k.earn2 = ea;
 

@@ -22,7 +22,8 @@ public static class FPM
 		Add(new Mission2("achiev_19_title", "unlockAerodynamism") { achievement = true }, "aftermath");
 		MissionSave save = SaveObject.Get<MissionSave>();
 		MissionMaster2.StartWithLoadedLists(save.activeMissions, save.finishedIds, save.unlocks);
-		MissionPicker2.FillMissionLineup();
+		// The save loaded at start is refreshed now that the missions run (version, language, tutorial lineup).
+		SaveObject.Refresh();
 	}
 
 	static void Add(Mission2 mission, string type, params string[] lockIds)

@@ -24,6 +24,7 @@ public class MissionMaster2{
 	public static void FeedSavedAvailableMissions(List<Mission2Data> activeMissions, List<string> finishedIds = null, List<string> unlocks = null, bool missionsUnlocked = true){
 		if(!started)return;
 		MissionMaster2.activeMissions = activeMissions;
+		MissionMaster2.unlocks = unlocks;
 		loading = true;
 		// Mission state is rebuilt from scratch on every load: each mission is fully reset first,
 		// and locks are re-evaluated only when an unlock list is supplied.
@@ -37,7 +38,6 @@ public class MissionMaster2{
 		// The finished and unlock lists are kept by reference, so later FinishMission and Unlock
 		// calls write straight into the caller's saved lists.
 		finishedMissions = finishedIds;
-		MissionMaster2.unlocks = unlocks;
 		if(finishedIds != null){
 			// Ids that no longer match a registered mission are dropped from the saved list
 			// itself, so stale ids do not persist.

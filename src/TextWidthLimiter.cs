@@ -17,8 +17,9 @@ public class TextWidthLimiter : MonoBehaviour
 		}
 		if(tm.text == seen) return;
 		seen = tm.text;
+		var lines = seen.Split('\n');
 		int longest = 0;
-		foreach(var line in seen.Split('\n')) longest = Mathf.Max(longest, line.Length);
+		for(int i = lines.Length; i-->0;) longest = Mathf.Max(longest, lines[i].Length);
 		// a character is about half an em wide
 		float width = longest * tm.fontSize * .5f;
 		tm.characterSize = myWidth > 0 && width > myWidth ? size * myWidth / width : size;

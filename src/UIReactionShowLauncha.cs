@@ -1,10 +1,10 @@
 using UnityEngine;
 
-// A launcha shown on a tap: FPI.ClickParent forwards its button's tap here, which shows this object's page.
+// A shop item's launcha preview: FPI.ClickParent forwards its button's tap here, which shows the item's "launcha" page.
 public class UIReactionShowLauncha : MonoBehaviour
 {
 	public void OnClick()
 	{
-		GetComponent<UIPage>().Show();
+		transform.FindChild("launcha").GetComponent<UIPage>().Show();
 	}
 }
