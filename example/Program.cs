@@ -65,6 +65,7 @@ public static class Player
 		var text = Place<Localize>("sc_titleScreen/text_to_play").gameObject;
 		text.AddComponent<tk2dTextMesh>();
 		text.AddComponent<LocalizedTextMesh>();
+		text.blank = false; // the scene gives it these components only
 		Place<UIPage>("sc_titleScreen");
 		// The HUD's three mission icons with their display parts, in the HUD page that a run shows.
 		var hud = ((GameObject) Resources.Load("hud")).transform;
@@ -177,7 +178,7 @@ public static class Player
 		}
 		foreach(var go in Engine.objects.Where(o => o.activeInHierarchy)){
 			foreach(var tm in go.GetComponents<tk2dTextMesh>().Where(t => !string.IsNullOrEmpty(t.text))) sb.AppendLine("text " + go.name + ": " + tm.text);
-			foreach(var tm in go.GetComponents<TextMesh>().Where(t => !string.IsNullOrEmpty(t.text))) sb.AppendLine("text " + go.name + ": " + tm.text);
+			foreach(var tm in go.GetComponents<TextMesh>().Where(t => !string.IsNullOrEmpty(t.text))) sb.AppendLine("text " + go.name + ": " + tm.text + " (" + (tm.font ? tm.font.name : "no font") + ")");
 		}
 		return sb.ToString();
 	}
