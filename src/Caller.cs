@@ -7,10 +7,8 @@ public class Caller
 {
 	readonly Dictionary<string, List<Delegate>> handlers = new Dictionary<string, List<Delegate>>();
 
-	public Caller() { }
 	public void Listen(string eventName, Action handler) => Add(eventName, handler);
 	public void Listen<T>(string eventName, Action<T> handler) => Add(eventName, handler);
-	public void Listen(string eventName, Func<bool> answer) => Add(eventName, answer);
 	public void Listen<T>(string eventName, Func<T> answer) => Add(eventName, answer);
 	public void CancelListen(string eventName, Action handler) => Remove(eventName, handler);
 	public void CancelListen<T>(string eventName, Action<T> handler) => Remove(eventName, handler);

@@ -9,7 +9,7 @@ public static class FPM
 		Add(new Mission2("m_distance", "runDistance", 500, 1, "distance", 1), "distance");
 		Add(new Mission2("m_height", "height", 100, 2, "height", 2), "onUpdate");
 		Add(new Mission2("m_speed", "speed", 50, 2, "speed", 2), "curSpd");
-		Add(new TimedMission2("m_gummiesFast", "gummy", 5, 3, "gummy", 2) { time = 30 }, "timed");
+		Add(new TimedMission2("m_gummiesFast", "gummy", 5, 3, "gummy", 2), "timed");
 		Add(new MultipleGoalsMission2("m_stompGummies", "stomp", 3, 3, "combo", 3).SetGoal("gummy", 10), "multipleGoals");
 		Add(new Mission2("m_launchador", "numLaunchador", 3, 4, "launchador", 2), "aftermath");
 		Add(new Mission2("m_pinata", "pinata", 1, 2, "chest", 2), "aftermath", "ChestLvl1");

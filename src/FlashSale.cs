@@ -4,7 +4,7 @@ using UnityEngine;
 // Flash sales: one product not sold yet goes on sale for a day.
 public static class FlashSale
 {
-	const float saleHours = 24, hoursBetweenSales = 72;
+	const float saleHours = 24;
 
 	public static void DecideForADiscount()
 	{
@@ -15,9 +15,7 @@ public static class FlashSale
 		if(ids.Count == 0) return;
 		p.currentSale = ids[Random.Range(0, ids.Count)];
 		p.wasInSale = t.inSale = true;
-		t.lastSaleFinishUpdate = t.lastNextSaleUpdate = t.now;
 		t.saleFinish = t.now + saleHours * 3600;
-		t.nextSale = t.saleFinish + hoursBetweenSales * 3600;
 		UI.GetPage("sc_newSale").Show();
 	}
 

@@ -53,6 +53,7 @@ public class GameHelper : MonoBehaviour
 	// After ConfigureStats.currentChar++: back to the first character past the last.
 	public void CycleChar2()
 	{
-		if (SaveObject.Get<ConfigureStats>().currentChar >= SaveObject.Get<Progress>().characters.Count) SaveObject.Get<ConfigureStats>().currentChar = 0;
+		var c = SaveObject.Get<ConfigureStats>();
+		if (c.currentChar >= SaveObject.Get<Progress>().characters.Count) c.currentChar = 0;
 	}
 }

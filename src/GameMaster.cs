@@ -17,10 +17,10 @@ public static class GameMaster
 		if (!allPlaysPuppet) allPlaysPuppet = new GameObject("allPlays").AddComponent<Puppet>();
 		playerStats = new PlayerStats();
 		sessionStats = new SessionStats();
-		sessionStats.currentChar = SaveObject.Get<Progress>().characters[SaveObject.Get<ConfigureStats>().currentChar];
+		var chars = SaveObject.Get<Progress>().characters;
+		sessionStats.currentChar = chars[SaveObject.Get<ConfigureStats>().currentChar];
 		new GameObject("GameHelper").AddComponent<GameHelper>();
 		// The character prefabs get their MainChar (blank prefabs lack it), so every copy of them has one.
-		var chars = SaveObject.Get<Progress>().characters;
 		for (int i = chars.Count; i-->0;)
 		{
 			var prefab = (GameObject)Resources.Load(chars[i]);

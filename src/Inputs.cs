@@ -10,5 +10,5 @@ public static class Inputs
 	public static void UnRegisterControl(InputPhase phase, ControllerButton button, int player, Action act)
 		=> PuppetMaster.puppet.UnRegisterControl(Key(button), act);
 
-	static KeyCode Key(ControllerButton button) => (KeyCode) Enum.Parse(typeof(KeyCode), button.ToString());
+	static KeyCode Key(ControllerButton button) => Enum.Parse<KeyCode>(button.ToString());
 }

@@ -35,9 +35,7 @@ public class KongregateGameObject : UnityEngine.MonoBehaviour
 	}
 	public void ShowAd(int kind)
 	{
-		if (FPI.inst != null && FPI.inst.afterAdUnavailable != null) {
-			FPI.inst.afterAdUnavailable();
-		}
+		FPI.inst.afterAdUnavailable?.Invoke();
 	}
 	public bool CheckIfVideoAvailable()
 	{

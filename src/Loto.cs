@@ -6,7 +6,6 @@ using UnityEngine;
 // The pinata and the prize cards: each prize is drawn among gold, a key and the consumables, and granted to the save.
 public class Loto
 {
-	public Loto() { }
 	public static bool isSuper;
 	public static bool pinataShown;
 	public Action finishPinataCallback;
@@ -58,7 +57,6 @@ public class Loto
 		UI.GetPage("sc_pinata").Hide();
 		UI.Get("pinataContinue", true).gameObject.SetActive(false);
 		MissionMaster2.Call("pinata");
-		SaveObject.progressCloud = FPI.RealProgress();
 		SaveObject.Save();
 		// The callback waits for the last pending pinata.
 		var k = SaveObject.Get<KongStats>();
@@ -80,7 +78,6 @@ public class Loto
 			tr.FindChild("front/prize").GetComponent<tk2dTextMesh>().text = PrizeName(prize);
 			FPI.inst.CardFlip2(card, true);
 			Grant(prize, tr.position);
-			SaveObject.progressCloud = FPI.RealProgress();
 			SaveObject.Save();
 			if(--cardsMoving == 0) PuppetMaster.WaitToDo(CanContinue, 20);
 		});

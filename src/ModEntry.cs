@@ -25,7 +25,6 @@ public class ModEntry : MonoBehaviour
 		if(!p.activeMods.Remove(mod.id)) p.activeMods.Add(mod.id);
 		ShowState();
 		FPI.inst.UpdateRecipeNumber();
-		SaveObject.progressCloud = FPI.RealProgress();
 		SaveObject.Save();
 	}
 
@@ -36,6 +35,6 @@ public class ModEntry : MonoBehaviour
 
 	void OnDestroy()
 	{
-		if(isNew != null) Master.caller.CancelListen("AglitchIsAvailable", isNew);
+		Master.caller.CancelListen("AglitchIsAvailable", isNew);
 	}
 }

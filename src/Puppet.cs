@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DG.Tweening;
 using UnityEngine;
 
 // Per-object scheduler: delayed calls counted in frames, named update slots, key controls.
@@ -14,7 +13,6 @@ public class Puppet : MonoBehaviour
 	readonly List<Wait> waits = new List<Wait>();
 	readonly List<Control> controls = new List<Control>();
 	readonly Dictionary<string, Action> updates = new Dictionary<string, Action>();
-	readonly Dictionary<string, Tween> tweens = new Dictionary<string, Tween>();
 
 	public static GameObject instantiate(string path) => Spawn(path, null);
 	public static GameObject instantiate(string path, Vector3 position) => Spawn(path, position);
@@ -55,15 +53,8 @@ public class Puppet : MonoBehaviour
 
 	internal void UnRegisterControl(KeyCode key, Action act) => controls.RemoveAll(c => c.key == key && c.act == act);
 
-	internal void KeepTween(string id, Tween tween) => tweens[id] = tween;
-
-	public void CancelTween(string id)
-	{
-		Tween t;
-		if(!tweens.TryGetValue(id, out t)) return;
-		tweens.Remove(id);
-		t.Kill();
-	}
+	// No tween is kept under an id in this project: nothing to kill.
+	public void CancelTween(string id) { }
 
 	void Update()
 	{

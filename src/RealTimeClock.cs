@@ -28,7 +28,7 @@ public class RealTimeClock
 	public static void resetChest()
 	{
 		var t = SaveObject.Get<Times>();
-		t.lastChestUpdate = t.lastChestOpened = t.now;
+		t.lastChestUpdate = t.now;
 		SaveObject.Get<Progress>().goldsInChest = 0;
 	}
 

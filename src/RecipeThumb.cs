@@ -23,7 +23,6 @@ public class RecipeThumb : MonoBehaviour
 		p.unlockedRecipes.Add(myRecipe);
 		FPI.inst.UpdateRecipeNumber();
 		if(Array.TrueForAll(recipes, p.unlockedRecipes.Contains)) FPI.inst.FinishedRecipes();
-		SaveObject.progressCloud = FPI.RealProgress();
 		SaveObject.Save();
 	}
 

@@ -7,7 +7,6 @@ public class TextWidthLimiter : MonoBehaviour
 	public int myWidth;
 	TextMesh tm;
 	float size;
-	string seen;
 
 	void LateUpdate()
 	{
@@ -15,9 +14,7 @@ public class TextWidthLimiter : MonoBehaviour
 			tm = GetComponent<TextMesh>();
 			size = tm.characterSize;
 		}
-		if(tm.text == seen) return;
-		seen = tm.text;
-		var lines = seen.Split('\n');
+		var lines = tm.text.Split('\n');
 		int longest = 0;
 		for(int i = lines.Length; i-->0;) longest = Mathf.Max(longest, lines[i].Length);
 		// a character is about half an em wide

@@ -3,14 +3,10 @@ using UnityEngine;
 // Counts `time` seconds down while a run plays; at zero it has failed until the next run.
 public class TimedMission2 : Mission2
 {
-	public float time = 30;
-	public float currentTime;
+	const float time = 30;
+	public float currentTime = time;
 
-	public TimedMission2(string id, string trigger, float goal = 1, int level = 1, string group = "", int tier = 1) : base(id, trigger, goal, level, group, tier)
-	{
-		type = "timed";
-		currentTime = time;
-	}
+	public TimedMission2(string id, string trigger, float goal = 1, int level = 1, string group = "", int tier = 1) : base(id, trigger, goal, level, group, tier) { }
 
 	public override void Reset()
 	{

@@ -14,7 +14,6 @@ public static class UI
 			if(uiCamera == null) uiCamera = new GameObject("UICamera").AddComponent<Camera>();
 			return uiCamera;
 		}
-		set { uiCamera = value; }
 	}
 
 	static Caller Channel()

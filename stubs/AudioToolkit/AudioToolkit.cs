@@ -24,8 +24,6 @@ public class AudioController : MonoBehaviour
         return was;
     }
 
-    public static AudioObject GetCurrentMusic() => music ? music : null;
-
     public static void SetCategoryVolume(string name, float volume) => volumes[name] = volume;
 
     public static float GetCategoryVolume(string name) => volumes.TryGetValue(name, out var v) ? v : 1;
@@ -33,13 +31,12 @@ public class AudioController : MonoBehaviour
     public static List<AudioObject> GetPlayingAudioObjectsInCategory(string categoryName)
     {
         playing.RemoveAll(a => !a);
-        return playing.FindAll(a => a.category == categoryName && !a.IsPaused());
+        return playing.FindAll(a => a.category == categoryName && !a.paused);
     }
 
     static AudioObject Start(string audioID, string category)
     {
         var a = new GameObject(audioID).AddComponent<AudioObject>();
-        a.audioID = audioID;
         a.category = category;
         playing.Add(a);
         return a;
@@ -47,13 +44,11 @@ public class AudioController : MonoBehaviour
 }
 public class AudioObject : MonoBehaviour
 {
-    bool paused;
+    internal bool paused;
+    internal string category;
     float timeLeft = 1;
-    public string audioID { get; internal set; }
-    public string category { get; internal set; }
     public void Pause() => paused = true;
     public void Unpause() => paused = false;
-    public bool IsPaused() => paused;
 
     // A sound effect is taken to last one second; the music plays until stopped.
     void Update()

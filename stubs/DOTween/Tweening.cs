@@ -57,8 +57,7 @@ namespace DG.Tweening
             };
         }
     }
-    public abstract class Tweener : Tween { }
-    sealed class Runner : Tweener { }
+    public sealed class Tweener : Tween { internal Tweener() { } }
     public enum Ease { InQuad, OutQuad, InSine, OutBack, OutQuart, InOutSine, InOutQuad, InQuint }
     public enum RotateMode { FastBeyond360 }
     public static class DOTween
@@ -68,12 +67,8 @@ namespace DG.Tweening
         // begin runs when the delay is over: it reads the start value and gives the setter of an eased fraction.
         internal static Tweener Add(UnityEngine.Object target, float duration, Func<Action<float>> begin)
         {
-            if (!driver)
-            {
-                driver = new GameObject("[DOTween]").AddComponent<DOTweenComponent>();
-                UnityEngine.Object.DontDestroyOnLoad(driver.gameObject);
-            }
-            var t = new Runner { target = target, duration = duration, begin = begin };
+            if (!driver) driver = new GameObject("[DOTween]").AddComponent<DOTweenComponent>();
+            var t = new Tweener { target = target, duration = duration, begin = begin };
             driver.tweens.Add(t);
             return t;
         }
@@ -85,7 +80,7 @@ namespace DG.Tweening
             => Add(target, duration, () => { var s = getter(); return f => setter(s + (endValue - s) * f); });
 
         public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
-            => Float(null, () => getter(), x => setter(x), endValue, duration);
+            => Float(null, getter.Invoke, setter.Invoke, endValue, duration);
     }
     public static class TweenSettingsExtensions
     {

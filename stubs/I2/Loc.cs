@@ -9,7 +9,7 @@ namespace I2.Loc
 {
     public class Localize : MonoBehaviour
     {
-        public string mTerm;
+        string mTerm;
 
         void Awake() => LocalizationManager.live.Add(this);
 
@@ -37,7 +37,7 @@ namespace I2.Loc
     }
     public static class LocalizationManager
     {
-        internal static readonly HashSet<Localize> live = new HashSet<Localize>(ReferenceEqualityComparer.Instance);
+        internal static readonly HashSet<Localize> live = new HashSet<Localize>();
         static string language = "English";
         static List<string[]> table;
 
@@ -59,7 +59,8 @@ namespace I2.Loc
         // Unknown term: null; a language without a column or an empty cell: English.
         public static string GetTermTranslation(string Term)
         {
-            table ??= Parse(File.Exists(Path.Combine(AppContext.BaseDirectory, "terms.csv")) ? File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "terms.csv")) : "Key,English");
+            var path = Path.Combine(AppContext.BaseDirectory, "terms.csv");
+            table ??= Parse(File.Exists(path) ? File.ReadAllText(path) : "Key,English");
             int col = Math.Max(1, Array.IndexOf(table[0], language));
             foreach (var row in table)
                 if (row[0] == Term && row.Length > 1)

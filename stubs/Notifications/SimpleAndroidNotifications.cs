@@ -1,18 +1,17 @@
 // Stand-in for Simple Android Notifications (Assets.SimpleAndroidNotifications): keeps and prints the scheduled notifications.
 using System;
-using System.Collections.Generic;
 
 namespace Assets.SimpleAndroidNotifications
 {
     public static class NotificationManager
     {
         static int lastId;
-        public static readonly Dictionary<int, string> scheduled = new Dictionary<int, string>();
+        static readonly System.Collections.Generic.List<string> scheduled = new System.Collections.Generic.List<string>();
 
         public static int SendWithAppIcon(TimeSpan delay, string title, string message, UnityEngine.Color smallIconColor, NotificationIcon smallIcon)
         {
-            scheduled[++lastId] = title + ": " + message + " (in " + delay + ")";
-            UnityEngine.Debug.Log("Notification " + lastId + " scheduled: " + scheduled[lastId]);
+            scheduled.Add(title + ": " + message);
+            UnityEngine.Debug.Log("Notification " + ++lastId + " scheduled: " + title + ": " + message + " (in " + delay + ")");
             return lastId;
         }
 

@@ -32,7 +32,7 @@ namespace UnityEngine
 		public FontStyle fontStyle { get; set; }
 		public Color color { get; set; } = Color.white;
 	}
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { UpperLeft }
 	public enum TextAlignment { Left, Center, Right }
 	public enum FontStyle { Normal }
 	public class Collider2D : Behaviour { }

@@ -12,7 +12,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> all = new List<GameObject>();
 		internal static readonly List<Object> pendingDestroy = new List<Object>();
 		static readonly List<Coroutine> routines = new List<Coroutine>();
-		static readonly Dictionary<(Type, string, Type), MethodInfo> methods = new Dictionary<(Type, string, Type), MethodInfo>();
+		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
 		// All live scene objects in creation order (prefabs excluded).
 		public static List<GameObject> objects => all.FindAll(o => !o.inPrefab);
@@ -21,8 +21,6 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.frameCount++;
-			Time.unscaledDeltaTime = 1 / 60f;
-			Time.unscaledTime += Time.unscaledDeltaTime;
 			Time.deltaTime = 1 / 60f * Time.timeScale;
 			Time.time += Time.deltaTime;
 			DestroyPending();
@@ -67,42 +65,35 @@ namespace UnityEngine
 			keysHeld.Clear();
 			Resources.prefabs.Clear();
 			Time.frameCount = 0;
-			Time.time = Time.unscaledTime = 0;
+			Time.time = 0;
 			Time.timeScale = 1;
-			Time.deltaTime = Time.unscaledDeltaTime = 1 / 60f;
+			Time.deltaTime = 1 / 60f;
 			Screen.fullScreen = true;
 		}
 
 		// Calls a message method (private ones too) found by name; an exception is logged, as Unity does.
-		internal static bool Send(Component c, string name, object arg = null)
+		internal static void Send(Component c, string name)
 		{
-			if (!(c is MonoBehaviour m)) return false;
-			var mi = Method(c.GetType(), name, arg?.GetType());
-			if (mi == null) return false;
+			if (!(c is MonoBehaviour m)) return;
+			var mi = Method(c.GetType(), name);
+			if (mi == null) return;
 			try
 			{
-				var r = mi.Invoke(c, BindingFlags.DoNotWrapExceptions, null, mi.GetParameters().Length == 0 ? null : new[] { arg }, null);
+				var r = mi.Invoke(c, BindingFlags.DoNotWrapExceptions, null, mi.GetParameters().Length == 0 ? null : new object[1], null);
 				if (r is IEnumerator e) StartCoroutine(m, e);
 			}
 			catch (Exception e) { LogException(e); }
-			return true;
 		}
 
-		static MethodInfo Method(Type type, string name, Type arg)
+		// The first method of that name without parameters, else the first with one (it gets null).
+		static MethodInfo Method(Type type, string name)
 		{
-			var key = (type, name, arg);
-			if (methods.TryGetValue(key, out var best)) return best;
-			int bestScore = 0;
+			if (methods.TryGetValue((type, name), out var best)) return best;
 			for (var t = type; t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					if (m.Name != name || m.IsGenericMethodDefinition) continue;
-					var ps = m.GetParameters();
-					if (ps.Length > 1 || ps.Length == 1 && arg != null && !ps[0].ParameterType.IsAssignableFrom(arg)) continue;
-					int score = (ps.Length == 1) == (arg != null) ? 2 : 1;
-					if (score > bestScore) { best = m; bestScore = score; }
-				}
-			return methods[key] = best;
+					if (m.Name == name && !m.IsGenericMethodDefinition && m.GetParameters().Length < (best == null ? 2 : best.GetParameters().Length))
+						best = m;
+			return methods[(type, name)] = best;
 		}
 
 		internal static void LogException(Exception e)
@@ -146,17 +137,10 @@ namespace UnityEngine
 				var tree = new List<GameObject>();
 				Subtree(g, tree);
 				foreach (var x in tree)
-					foreach (var c in x.components.ToArray())
-						if (c.isOn) { c.isOn = false; Send(c, "OnDisable"); }
+					foreach (var c in x.components.ToArray()) Disable(c);
 				foreach (var x in tree)
 				{
-					foreach (var c in x.components.ToArray())
-					{
-						if (c.destroyed) continue;
-						StopCoroutines(c);
-						if (c.awoken) Send(c, "OnDestroy");
-						c.destroyed = true;
-					}
+					foreach (var c in x.components.ToArray()) if (!c.destroyed) End(c);
 					x.destroyed = true;
 					all.Remove(x);
 				}
@@ -165,13 +149,23 @@ namespace UnityEngine
 			else if (o is Component c)
 			{
 				if (c is Transform) return;
-				if (c.isOn) { c.isOn = false; Send(c, "OnDisable"); }
-				StopCoroutines(c);
-				if (c.awoken) Send(c, "OnDestroy");
-				c.destroyed = true;
+				Disable(c);
+				End(c);
 				c.go.components.Remove(c);
 			}
 			else o.destroyed = true;
+		}
+
+		static void Disable(Component c)
+		{
+			if (c.isOn) { c.isOn = false; Send(c, "OnDisable"); }
+		}
+
+		static void End(Component c)
+		{
+			StopCoroutines(c);
+			if (c.awoken) Send(c, "OnDestroy");
+			c.destroyed = true;
 		}
 
 		static void Subtree(GameObject g, List<GameObject> into)
@@ -189,8 +183,8 @@ namespace UnityEngine
 			var map = new Dictionary<Object, Object>();
 			var copy = Copy(src, null, map);
 			copy._name = src._name + "(Clone)";
-			copy.transform.lpos = src.transform.position;
-			copy.transform.lrot = src.transform.rotation;
+			copy.transform.localPosition = src.transform.position;
+			copy.transform.localRotation = src.transform.rotation;
 			foreach (var pair in map)
 				if (pair.Key is Component from && !(from is Transform)) CopyFields(from, (Component)pair.Value, map);
 			copy.Propagate();
@@ -203,9 +197,9 @@ namespace UnityEngine
 			var t = g.transform;
 			map[src] = g;
 			map[src.transform] = t;
-			t.lpos = src.transform.lpos;
-			t.lrot = src.transform.lrot;
-			t.lscale = src.transform.lscale;
+			t.localPosition = src.transform.localPosition;
+			t.localRotation = src.transform.localRotation;
+			t.localScale = src.transform.localScale;
 			t._parent = parent;
 			parent?.children.Add(t);
 			foreach (var c in src.components)
@@ -251,11 +245,9 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; } = 1 / 60f;
-		public static float unscaledDeltaTime { get; internal set; } = 1 / 60f;
 		public static float time { get; internal set; }
-		public static float unscaledTime { get; internal set; }
 		public static float timeScale { get; set; } = 1;
-		public static int frameCount { get; internal set; }
+		internal static int frameCount;
 	}
 
 	public static class Input
@@ -269,7 +261,7 @@ namespace UnityEngine
 		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
 	}
 
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+	public enum SendMessageOptions { DontRequireReceiver }
 
 	public static class Debug
 	{

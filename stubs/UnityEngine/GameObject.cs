@@ -13,7 +13,6 @@ namespace UnityEngine
 		internal bool prefab, _activeSelf = true;
 		internal readonly List<Component> components = new List<Component>();
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			_name = name;
@@ -53,7 +52,7 @@ namespace UnityEngine
 		}
 
 		// On a blank object a missing component is added (concrete component types only).
-		T Missing<T>()
+		internal T Missing<T>()
 		{
 			var t = typeof(T);
 			return blank && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract ? (T)(object)AddComponent(t) : default;
@@ -71,7 +70,7 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		void Collect<T>(List<T> found, bool includeInactive, bool first)
+		internal void Collect<T>(List<T> found, bool includeInactive, bool first)
 		{
 			if (includeInactive || activeInHierarchy)
 				foreach (var c in components) if (c is T t) { found.Add(t); if (first) return; }
@@ -81,35 +80,10 @@ namespace UnityEngine
 				if (first && found.Count > 0) return;
 			}
 		}
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-		{
-			var found = new List<T>();
-			Collect(found, includeInactive, false);
-			return found.ToArray();
-		}
-		// Unity searches active objects only; a blank object then also looks at inactive ones before adding.
-		public T GetComponentInChildren<T>()
-		{
-			var found = new List<T>();
-			Collect(found, false, true);
-			if (found.Count == 0 && blank) Collect(found, true, true);
-			return found.Count > 0 ? found[0] : Missing<T>();
-		}
-		public T GetComponentInParent<T>()
-		{
-			for (int pass = 0; pass < (blank ? 2 : 1); pass++)
-				for (var t = transform; t != null; t = t._parent)
-					if (pass == 1 || t.go.activeInHierarchy)
-						foreach (var c in t.go.components) if (c is T r) return r;
-			return Missing<T>();
-		}
 
-		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		public void SendMessage(string methodName, SendMessageOptions options)
 		{
-			bool received = false;
-			foreach (var c in components.ToArray()) received |= Engine.Send(c, methodName, value);
-			if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+			foreach (var c in components.ToArray()) Engine.Send(c, methodName);
 		}
 
 		// An active object of that name, else a new blank root object of that name.
@@ -124,25 +98,22 @@ namespace UnityEngine
 	{
 		internal Transform _parent;
 		internal readonly List<Transform> children = new List<Transform>();
-		internal Vector3 lpos, lscale = new Vector3(1, 1, 1);
-		internal Quaternion lrot;
 		internal Transform() { }
 
 		// World values compose positions and euler angles only; scale does not enter the composition.
-		public Vector3 localPosition { get => lpos; set => lpos = value; }
+		public Vector3 localPosition { get; set; }
 		public Vector3 position
 		{
-			get => _parent == null ? lpos : _parent.position + lpos;
-			set => lpos = _parent == null ? value : value - _parent.position;
+			get => _parent == null ? localPosition : _parent.position + localPosition;
+			set => localPosition = _parent == null ? value : value - _parent.position;
 		}
-		public Quaternion localRotation { get => lrot; set => lrot = value; }
+		public Quaternion localRotation { get; set; }
 		public Quaternion rotation
 		{
-			get => _parent == null ? lrot : Quaternion.Euler(_parent.rotation.eulerAngles + lrot.eulerAngles);
-			set => lrot = _parent == null ? value : Quaternion.Euler(value.eulerAngles - _parent.rotation.eulerAngles);
+			get => _parent == null ? localRotation : Quaternion.Euler(_parent.rotation.eulerAngles + localRotation.eulerAngles);
+			set => localRotation = _parent == null ? value : Quaternion.Euler(value.eulerAngles - _parent.rotation.eulerAngles);
 		}
-		public Vector3 localScale { get => lscale; set => lscale = value; }
-		public int childCount => children.Count;
+		public Vector3 localScale { get; set; } = new Vector3(1, 1, 1);
 
 		public Transform parent
 		{
@@ -156,19 +127,17 @@ namespace UnityEngine
 				}
 				return _parent;
 			}
-			set => SetParent(value);
-		}
-
-		// Keeps the world position and rotation, like Unity's parent setter.
-		public void SetParent(Transform p)
-		{
-			if (ReferenceEquals(p, _parent)) return;
-			var wpos = position;
-			var wrot = rotation;
-			Attach(p);
-			position = wpos;
-			rotation = wrot;
-			go.Propagate();
+			// Keeps the world position and rotation, as Unity does.
+			set
+			{
+				if (ReferenceEquals(value, _parent)) return;
+				var wpos = position;
+				var wrot = rotation;
+				Attach(value);
+				position = wpos;
+				rotation = wrot;
+				go.Propagate();
+			}
 		}
 
 		void Attach(Transform p)
@@ -178,8 +147,7 @@ namespace UnityEngine
 			p?.children.Add(this);
 		}
 
-		public Transform FindChild(string name) => Find(name);
-		public Transform Find(string name)
+		public Transform FindChild(string name)
 		{
 			var t = this;
 			foreach (var part in name.Split('/'))
@@ -202,7 +170,7 @@ namespace UnityEngine
 			return children[index];
 		}
 
-		public void Translate(Vector3 translation) => lpos = lpos + translation;
+		public void Translate(Vector3 translation) => localPosition += translation;
 		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 	}
 }

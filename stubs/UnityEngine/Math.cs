@@ -64,8 +64,6 @@ namespace UnityEngine
 		}
 		public static bool operator ==(Quaternion lhs, Quaternion rhs) => Near(lhs.euler.x, rhs.euler.x) && Near(lhs.euler.y, rhs.euler.y) && Near(lhs.euler.z, rhs.euler.z);
 		public static bool operator !=(Quaternion lhs, Quaternion rhs) => !(lhs == rhs);
-		public override bool Equals(object other) => other is Quaternion q && this == q;
-		public override int GetHashCode() => euler.GetHashCode();
 	}
 
 	public struct Color
@@ -81,8 +79,6 @@ namespace UnityEngine
 			return dr * dr + dg * dg + db * db + da * da < 1e-10f;
 		}
 		public static bool operator !=(Color lhs, Color rhs) => !(lhs == rhs);
-		public override bool Equals(object other) => other is Color c && r == c.r && g == c.g && b == c.b && a == c.a;
-		public override int GetHashCode() => (r, g, b, a).GetHashCode();
 	}
 
 	public static class Mathf

@@ -45,8 +45,6 @@ namespace UnityEngine
 			return ReferenceEquals(x, y);
 		}
 		public static bool operator !=(Object x, Object y) => !(x == y);
-		public override bool Equals(object other) => other is Object o ? this == o : other == null && destroyed;
-		public override int GetHashCode() => base.GetHashCode();
 	}
 
 	public class Component : Object
@@ -58,11 +56,29 @@ namespace UnityEngine
 		public GameObject gameObject => go;
 		public T GetComponent<T>() => go.GetComponent<T>();
 		public T[] GetComponents<T>() => go.GetComponents<T>();
-		public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-		public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-		public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, null, options);
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessage(methodName, value, options);
+		public T[] GetComponentsInChildren<T>()
+		{
+			var found = new List<T>();
+			go.Collect(found, false, false);
+			return found.ToArray();
+		}
+		// Unity searches active objects only; a blank object then also looks at inactive ones before adding.
+		public T GetComponentInChildren<T>()
+		{
+			var found = new List<T>();
+			go.Collect(found, false, true);
+			if (found.Count == 0 && go.blank) go.Collect(found, true, true);
+			return found.Count > 0 ? found[0] : go.Missing<T>();
+		}
+		public T GetComponentInParent<T>()
+		{
+			for (int pass = 0; pass < (go.blank ? 2 : 1); pass++)
+				for (var t = transform; t != null; t = t._parent)
+					if (pass == 1 || t.go.activeInHierarchy)
+						foreach (var c in t.go.components) if (c is T r) return r;
+			return go.Missing<T>();
+		}
+		public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, options);
 
 		internal virtual bool enabledSelf => true;
 
@@ -100,7 +116,6 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-		public void StopAllCoroutines() => Engine.StopCoroutines(this);
 		public static void print(object message) => Debug.Log(message);
 	}
 

@@ -23,11 +23,7 @@ namespace UnityEngine
 			}
 		}
 	}
-	public enum SystemLanguage
-	{
-		Chinese = 6, English = 10, French = 14, German = 15, Italian = 21, Japanese = 22, Korean = 23,
-		Portuguese = 28, Russian = 30, Spanish = 34, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42
-	}
+	public enum SystemLanguage { English }
 	public static class Screen
 	{
 		public static bool fullScreen { get; set; } = true;
@@ -39,19 +35,17 @@ namespace UnityEngine
 
 	public class AndroidJavaObject
 	{
-		internal string className;
 		// Only moveTaskToBack does something: the app goes to the background.
 		public ReturnType Call<ReturnType>(string methodName, params object[] args)
 		{
 			if (methodName == "moveTaskToBack") Console.WriteLine("Android: the app went to the background (moveTaskToBack)");
 			return default;
 		}
-		public FieldType GetStatic<FieldType>(string fieldName) =>
-			new AndroidJavaObject { className = className + "." + fieldName } is FieldType f ? f : default;
+		public FieldType GetStatic<FieldType>(string fieldName) => new AndroidJavaObject() is FieldType f ? f : default;
 	}
 	public class AndroidJavaClass : AndroidJavaObject
 	{
-		public AndroidJavaClass(string className) { this.className = className; }
+		public AndroidJavaClass(string className) { }
 	}
 
 	// Sign-in stand-in: the user is never authenticated and sign-in is refused.

@@ -5,8 +5,8 @@ public class tk2dBaseSprite : MonoBehaviour
 {
     public Color color { get; set; } = Color.white;
     public Vector3 scale { get; set; } = new Vector3(1, 1, 1);
-    public string spriteName { get; private set; }
-    public bool SetSprite(string spriteName) { this.spriteName = spriteName; return true; }
+    string sprite;
+    public bool SetSprite(string spriteName) { sprite = spriteName; return true; }
 }
 public class tk2dSprite : tk2dBaseSprite { }
 public class tk2dSlicedSprite : tk2dBaseSprite { }
