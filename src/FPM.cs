@@ -26,8 +26,10 @@ public static class FPM
 		SaveObject.Refresh();
 	}
 
+	// A later start (the scene loaded again) keeps the missions already registered.
 	static void Add(Mission2 mission, string type, params string[] lockIds)
 	{
+		if(MissionMaster2.Get(mission.id) != null) return;
 		mission.type = type;
 		mission.picture = "mission_" + mission.group;
 		mission.lockIds = lockIds;

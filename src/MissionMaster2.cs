@@ -17,7 +17,6 @@ public class MissionMaster2{
 	public static Caller caller { get { if(_caller == null) _caller = new Caller();  return _caller; } }
 
 	public static void AddMission(Mission2 toAdd){
-		if(allMissionsDictionary.ContainsKey(toAdd.id)) return;
 		allMissions.Add(toAdd);
 		allMissionsDictionary[toAdd.id] = toAdd;
 	}
