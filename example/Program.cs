@@ -149,7 +149,7 @@ public static class Player
 	// A button whose wiring sends that FPI method with its item.
 	static void Tap(string method, string item)
 	{
-		foreach(var m in typeof(FPI).GetMethods(all).Where(m => m.Name == method)){
+		foreach(var m in typeof(FPI).GetMethods(all | BindingFlags.Static).Where(m => m.Name == method)){
 			var ps = m.GetParameters();
 			var args = new object[ps.Length];
 			for(int i = 0; i < ps.Length; i++){
@@ -158,7 +158,9 @@ public static class Player
 				else if(i == 0 && t.IsPrimitive && item != method) args[i] = Convert.ChangeType(item, t);
 				else args[i] = ps[i].HasDefaultValue ? ps[i].DefaultValue : (t.IsValueType ? Activator.CreateInstance(t) : null);
 			}
-			m.Invoke(FPI.inst, args);
+			// As in the player, an exception in a button's handler is logged and the game goes on.
+			try { m.Invoke(FPI.inst, args); }
+			catch(TargetInvocationException e) { Debug.LogError(e.InnerException.GetType().Name + ": " + e.InnerException.Message + " " + e.InnerException.StackTrace?.Split('\n')[0].Trim()); }
 			return;
 		}
 		Console.WriteLine("no FPI method " + method);
