@@ -11,7 +11,6 @@ public class EconomyTests
 	static void Start()
 	{
 		StartTests.Fresh();
-		RealTimeClock.seeingChest = RealTimeClock.stopDoublemoneyDecrease = Loto.pinataShown = Loto.isSuper = false;
 		Player.Load();
 	}
 

@@ -4,22 +4,14 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class GameplayTests : IDisposable
+public class GameplayTests
 {
 	static Progress Prog => SaveObject.Get<Progress>();
 
-	// A fresh scene and save folder; a run left open does not leak into the next test.
-	static void Fresh()
-	{
-		Engine.Reset();
-		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
-	}
-
-	public void Dispose() => GameMaster.ingame = Master.ingame = GameMaster.paused = FPI.saveMe = false;
 
 	static void Play()
 	{
-		Fresh();
+		StartTests.Fresh();
 		Player.Load();
 		Player.Line("PlayGame");
 	}
@@ -66,7 +58,7 @@ public class GameplayTests : IDisposable
 	[Fact]
 	public void J15_LeftenMeAndLoadAudioControllerWorkInTheScene()
 	{
-		Fresh();
+		StartTests.Fresh();
 		LoadAudioController.loaded = false;
 		Player.Load();
 		Assert.Single(Engine.objects, o => o.name == "AudioController(Clone)");
@@ -118,7 +110,7 @@ public class GameplayTests : IDisposable
 	[Fact]
 	public void LeftenMePutsTheLeftEdgeOnTheOrigin()
 	{
-		Fresh();
+		StartTests.Fresh();
 		var go = new GameObject("wide");
 		go.AddComponent<MeshRenderer>();
 		go.transform.localScale = new Vector3(10, 1, 1);
@@ -131,7 +123,7 @@ public class GameplayTests : IDisposable
 	[Fact]
 	public void LoadAudioControllerLoadsTheAudioOnce()
 	{
-		Fresh();
+		StartTests.Fresh();
 		LoadAudioController.loaded = false;
 		new GameObject("a").AddComponent<LoadAudioController>();
 		new GameObject("b").AddComponent<LoadAudioController>();

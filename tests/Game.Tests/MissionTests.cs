@@ -1,10 +1,8 @@
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class MissionTests : IDisposable
+public class MissionTests
 {
 	static MissionSave Save => SaveObject.Get<MissionSave>();
 	static string[] Board => Enumerable.Range(0, 3).Select(i => MissionPicker2.GetSlot(i).mission?.id).ToArray();
@@ -12,14 +10,10 @@ public class MissionTests : IDisposable
 	// A fresh scene started on a save folder (a new one unless given).
 	static string Start(string dir = null)
 	{
-		Engine.Reset();
-		dir = dir ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
-		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dir);
+		dir = StartTests.Fresh(dir);
 		Player.Load();
 		return dir;
 	}
-
-	public void Dispose() => GameMaster.ingame = Master.ingame = GameMaster.paused = FPI.saveMe = false;
 
 	[Fact]
 	public void J5_TriggersProgressTheBoardAndTheHudIconShowsTheMissionAccomplished()

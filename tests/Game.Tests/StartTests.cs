@@ -6,10 +6,12 @@ using Xunit;
 
 public class StartTests
 {
-	// A fresh scene with its own save folder.
+	// A fresh scene with its own save folder, and a launch's state: no run open, nothing pending.
 	public static string Fresh(string dir = null)
 	{
 		Engine.Reset();
+		GameMaster.ingame = Master.ingame = GameMaster.paused = FPI.saveMe = false;
+		RealTimeClock.seeingChest = RealTimeClock.stopDoublemoneyDecrease = Loto.pinataShown = Loto.isSuper = false;
 		dir = dir ?? Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dir);
 		return dir;
