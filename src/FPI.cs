@@ -279,7 +279,7 @@ public partial class FPI : MonoBehaviour
     {
         if (SaveObject.Get<Settings>().language == -1 || SaveObject.Get<Settings>().language >= languages.Length || force)
         {
-            SaveObject.Get<Settings>().language = Mathf.Max(0, System.Array.IndexOf(languages, Application.systemLanguage.ToString()));
+            SaveObject.Get<Settings>().language = Mathf.Max(0, System.Array.FindIndex(languages, l => l.Replace(" (", "").Replace(")", "").StartsWith(Application.systemLanguage.ToString())));
         }
         SetLanguage();
     }

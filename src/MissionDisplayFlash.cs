@@ -36,7 +36,7 @@ public class MissionDisplayFlash : MissionDisplayPart2 {
 		} else if(flash && mission2.type == "onUpdate"){
 			var now = SaveObject.Get<Times>().now;
 			flash = now - lastUpdate > 1;
-			lastUpdate = now;
+			if(flash) lastUpdate = now;
 		} else if(flash && mission2.type == "timed"){
 			flash = mission2.failed;
 		} else if(flash && mission2.type == "curSpd"){

@@ -184,8 +184,8 @@ public class MissionMaster2{
 			if(!string.IsNullOrEmpty(mi.group) && allGroups.Contains(mi.group))continue; 
 			// Within one group only the lowest level seen so far stays eligible. For example, once
 			// level 2 is recorded, a level 3 mission in that group is skipped.
-			if(remainingGroupsWithLevels.ContainsKey(mi.group) && remainingGroupsWithLevels[mi.group] < mi.level)continue; 
-			remainingGroupsWithLevels[mi.group] = mi.level; 
+			if(remainingGroupsWithLevels.ContainsKey(mi.group ?? "") && remainingGroupsWithLevels[mi.group ?? ""] < mi.level)continue; 
+			remainingGroupsWithLevels[mi.group ?? ""] = mi.level; 
 			float heaviness = mi.level; 
 			if(heaviness < minHeaviness){
 				heaviness += UnityEngine.Random.Range(-.1f, .1f);
@@ -276,14 +276,14 @@ public class MissionMaster2{
 		}
 	}
 	/// <summary>
-	/// Accomplished and selected missions are never re-locked, so a lock change cannot pull a
+	/// Accomplished, selected and finished missions are never re-locked, so a lock change cannot pull a
 	/// mission off the board mid-progress.
 	/// </summary>
 	static void CheckLocks(Mission2 miss){
 		bool shouldBeUnlocked = miss.lockIds == null || miss.lockIds.Length==0 || MissionUnlocked(miss.lockIds) || SaveObject.Get<MissionSave>().unlockAll; 
 		if(miss.state == Mission2State.locked && shouldBeUnlocked){
 			miss.state = Mission2State.available;
-		}else if(miss.state != Mission2State.locked && !shouldBeUnlocked && miss.state != Mission2State.accomplished && miss.state != Mission2State.selected){
+		}else if(miss.state != Mission2State.locked && !shouldBeUnlocked && miss.state != Mission2State.accomplished && miss.state != Mission2State.selected && miss.state != Mission2State.finished){
 			miss.state = Mission2State.locked;
 		} 
 	}

@@ -260,11 +260,11 @@ public class MissionStrip2 : MonoBehaviour
 	public void UpdateInfo(){
 		// Errors thrown by display parts are swallowed so that one failing part cannot stop the
 		// progress update.
-		try{
 		for(int i = allMyParts.Length; i -->0;){
+			try{
 			allMyParts[i].update(missionSlot.mission); 
+			}catch{}
 		}
-		}catch{}
 	}
 	
 	

@@ -93,11 +93,11 @@ public class MultipleGoalsMission2 : Mission2 {
 	/// </summary>
 	public override float amountLeft{
 		get{
-			float lef = progress; 
+			float lef = Mathf.Min(progress, goal); 
 			float goa = goal; 
 			for(int i = triggers.Count; i-->0;)
 			{
-				lef += this[triggers[i]]; 
+				lef += Mathf.Min(this[triggers[i]], goals[i]); 
 				goa += goals[i];
 			}
 			return goa - lef; 
@@ -105,11 +105,11 @@ public class MultipleGoalsMission2 : Mission2 {
 	}
 	public override float progressPercent{
 		get{
-			float lef = progress; 
+			float lef = Mathf.Min(progress, goal); 
 			float goa = goal; 
 			for(int i = triggers.Count; i-->0;)
 			{
-				lef += this[triggers[i]]; 
+				lef += Mathf.Min(this[triggers[i]], goals[i]); 
 				goa += goals[i];
 			}
 			return lef / goa; 

@@ -8,7 +8,9 @@ namespace UnityEngine
 {
 	public static class Application
 	{
-		public static SystemLanguage systemLanguage => SystemLanguage.English;
+		// The device's language: the environment variable SYSTEM_LANGUAGE (a SystemLanguage name), default English.
+		public static SystemLanguage systemLanguage { get; set; } =
+			Enum.TryParse(Environment.GetEnvironmentVariable("SYSTEM_LANGUAGE"), out SystemLanguage l) ? l : SystemLanguage.English;
 		public static void OpenURL(string url) => Console.WriteLine("OpenURL " + url);
 		public static string bundleIdentifier => "com.example.game";
 		// A folder given by the environment variable PERSISTENT_DATA_PATH, default ./savedata; made when missing.
@@ -23,7 +25,7 @@ namespace UnityEngine
 			}
 		}
 	}
-	public enum SystemLanguage { English }
+	public enum SystemLanguage { Chinese, English, French, German, Italian, Japanese, Korean, Portuguese, Russian, Spanish, ChineseSimplified, ChineseTraditional }
 	public static class Screen
 	{
 		public static bool fullScreen { get; set; } = true;

@@ -148,8 +148,17 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void LanguageIndexStaysInBounds()
+	public void AFirstStartTakesTheDevicesLanguageAndTheIndexStaysInBounds()
 	{
+		Application.systemLanguage = SystemLanguage.Italian;
+		try{
+			StartTests.Fresh();
+			Player.Load();
+			Assert.Equal("Italian (Italy)", I2.Loc.LocalizationManager.CurrentLanguage);
+		}finally{
+			Application.systemLanguage = SystemLanguage.English;
+		}
+
 		Start(() => SaveObject.Get<Settings>().language = 40);
 		Assert.Equal(0, SaveObject.Get<Settings>().language);
 		Tap("ChangeLanguage btChangeLanguageKlingon");

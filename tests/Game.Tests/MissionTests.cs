@@ -82,6 +82,17 @@ public class MissionTests
 		MissionMaster2.Unlock("ChestLvl1");
 		Assert.Equal(Mission2State.available, pinata.state);
 		Assert.Equal(Mission2State.locked, MissionMaster2.Get("m_pinata3").state);
+		// a mission without a group can still be picked
+		var launch20 = MissionMaster2.Get("m_launch20");
+		launch20.group = null;
+		try{
+			Assert.NotNull(MissionMaster2.PickMission());
+		}finally{
+			launch20.group = "launch";
+		}
+		// a reset save's locks are checked against its own unlock list
+		Player.Line("ResetGame");
+		Assert.Equal(Mission2State.locked, pinata.state);
 	}
 
 	[Fact]
