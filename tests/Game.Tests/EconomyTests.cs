@@ -8,18 +8,12 @@ public class EconomyTests
 	static Times T => SaveObject.Get<Times>();
 	static KongStats K => SaveObject.Get<KongStats>();
 
-	static void Start()
-	{
-		StartTests.Fresh();
-		Player.Load();
-	}
-
 	static int Consumables => (int)P.chiliBomb + (int)P.fuelFajita + (int)P.paparazziPepper + (int)P.willDoubleMoney;
 
 	[Fact]
 	public void J7_TheChestFillsWithTimeIsCollectedAndTheFirstChestUnlocks()
 	{
-		Start();
+		StartTests.Launch();
 		Player.Line("AddTime");
 		Assert.Equal(1000, (long)P.goldsInChest);
 		Assert.True(UI.Get("fullClip", true).gameObject.activeSelf);
@@ -36,7 +30,7 @@ public class EconomyTests
 	[Fact]
 	public void J8_APinataPackOpensAPinataWhoseHitsBecomePrizesAndAnUnpaidSuperPinataGrantsNothing()
 	{
-		Start();
+		StartTests.Launch();
 		Player.Line("pinataPack1");
 		Assert.Contains("page sc_pinata", Player.Screen());
 		Assert.Equal(0, (int)K.nP);
@@ -56,7 +50,7 @@ public class EconomyTests
 	[Fact]
 	public void J9_AFlashSaleStartsEndsWithItsTimeAndASoldProductIsNotOfferedAgain()
 	{
-		Start();
+		StartTests.Launch();
 		Player.Line("SpawnFlashSale");
 		var sale = P.currentSale;
 		Assert.Contains(sale, BuyWithMoneyButton.buyWithMoneyItems.Keys);
@@ -83,7 +77,7 @@ public class EconomyTests
 	[Fact]
 	public void J10_TimeTravelRunsTheCutsceneAndKeepsWhatNewGamePlusKeeps()
 	{
-		Start();
+		StartTests.Launch();
 		P.rift = 6; P.candiesTotal = 4; P.candyDust = 50; P.recipePieces = 5; P.golds = 5000; P.chiliBomb = 3;
 		P.startingCashLevel = 1; P.unlockedMods.Add("bob"); P.chestLevel = 3;
 		K.sp = true; K.earn2 = 777; SaveObject.Get<Settings>().language = 2;
@@ -105,7 +99,7 @@ public class EconomyTests
 	[Fact]
 	public void J11_RecipesUnlockWithPiecesUntilTheBeastAndModsTurnOnAndOff()
 	{
-		Start();
+		StartTests.Launch();
 		P.recipePieces = 19;
 		Assert.True(Master.caller.Echo("ArecipeIsAvailable"));
 		foreach(var r in RecipeThumb.recipes) Player.Line("unlockRecipe " + r);
@@ -129,7 +123,7 @@ public class EconomyTests
 	[Fact]
 	public void TheChestIsCappedByItsLevelAndDoubledByTheAdAndTheBoughtDoubler()
 	{
-		Start();
+		StartTests.Launch();
 		P.chestLevel = 2;
 		Player.Line("AddTime");
 		Player.Line("AddTime");
@@ -144,7 +138,7 @@ public class EconomyTests
 	[Fact]
 	public void KeysUpgradeTheChestAtTheirThresholdsUpToTheLastLevel()
 	{
-		Start();
+		StartTests.Launch();
 		P.chestLevel = 1; P.numKeys = 2;
 		Assert.False(FPI.inst.ChestCanBeUpgraded());
 		P.numKeys = 3;
@@ -159,7 +153,7 @@ public class EconomyTests
 	[Fact]
 	public void DustBecomesCandiesWithTheRiftMultiplierUntilTheRiftOverflows()
 	{
-		Start();
+		StartTests.Launch();
 		FPI.inst.updateDust(250);
 		Assert.Equal((2, 50L), ((int)P.candiesTotal, (long)P.candyDust));
 		P.rift = 3;
@@ -179,7 +173,7 @@ public class EconomyTests
 	[Fact]
 	public void TheTimedPinataAndTheDoubleMoneyFollowTheClock()
 	{
-		Start();
+		StartTests.Launch();
 		P.chestLevel = 2; P.willDoubleMoney = 2;
 		T.lastPinataTick = T.now - 10;
 		Loto.BeginTwiceMoneyForRealReal();
@@ -198,7 +192,7 @@ public class EconomyTests
 	[Fact]
 	public void MissionCardsRevealGrantedPrizesThenTheContinueButtonShows()
 	{
-		Start();
+		StartTests.Launch();
 		var cont = UI.Get("missionContinue1", true).gameObject;
 		cont.SetActive(false);
 		FPI.inst.OpenCard(Vector3.zero, 1, 2);

@@ -11,8 +11,7 @@ public class GameplayTests
 
 	static void Play()
 	{
-		StartTests.Fresh();
-		Player.Load();
+		StartTests.Launch();
 		Player.Line("PlayGame");
 	}
 

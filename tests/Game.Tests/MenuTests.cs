@@ -9,12 +9,10 @@ public class MenuTests
 	// A start on a save that an earlier start wrote after edit.
 	static void Start(Action edit)
 	{
-		var dir = StartTests.Fresh();
-		Player.Load();
+		var dir = StartTests.Launch();
 		edit();
 		SaveObject.Save();
-		StartTests.Fresh(dir);
-		Player.Load();
+		StartTests.Launch(dir);
 	}
 
 	static string Tap(string line)
@@ -30,8 +28,7 @@ public class MenuTests
 	[Fact]
 	public void MenusLeadFromTheComicToTheHubAndShop()
 	{
-		StartTests.Fresh();
-		Player.Load();
+		StartTests.Launch();
 		Assert.Contains("page comicStrip_begin1", Tap("TitleScreenStart"));
 		Assert.Contains("page comicStrip_begin3", Tap("showComicStripBegin3"));
 
@@ -77,8 +74,7 @@ public class MenuTests
 	[Fact]
 	public void SettingsChangeLanguageQualityNotificationsAndReset()
 	{
-		StartTests.Fresh();
-		Player.Load();
+		StartTests.Launch();
 		Tap("OnShowTitleScreen sc_titleScreen");
 		Assert.Contains("page sc_settings", Tap("ShowSettings"));
 		Tap("OnShowSettings sc_settings");
@@ -110,8 +106,7 @@ public class MenuTests
 	[Fact]
 	public void RatingFlowGoesOnlineThenCloses()
 	{
-		StartTests.Fresh();
-		Player.Load();
+		StartTests.Launch();
 		Assert.Contains("page pop_rateMe", Tap("startRatingFlowTest"));
 		Assert.Contains("page sc_rateGamePop", Tap("GoRatePop"));
 		Assert.Contains("page sc_thanksRatingFlowEnd", Tap("GoRateOnline"));
@@ -152,8 +147,7 @@ public class MenuTests
 	{
 		Application.systemLanguage = SystemLanguage.Italian;
 		try{
-			StartTests.Fresh();
-			Player.Load();
+			StartTests.Launch();
 			Assert.Equal("Italian (Italy)", I2.Loc.LocalizationManager.CurrentLanguage);
 		}finally{
 			Application.systemLanguage = SystemLanguage.English;
@@ -170,8 +164,7 @@ public class MenuTests
 	[Fact]
 	public void QualityWrapsAfterFive()
 	{
-		StartTests.Fresh();
-		Player.Load();
+		StartTests.Launch();
 		for(int i = 5; i-->0;) Tap("ChangeQuality bt_quality");
 		Assert.Contains("text bt_quality: 5", Player.Screen());
 		Assert.Contains("text bt_quality: 0", Tap("ChangeQuality bt_quality"));

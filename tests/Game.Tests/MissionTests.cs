@@ -7,18 +7,10 @@ public class MissionTests
 	static MissionSave Save => SaveObject.Get<MissionSave>();
 	static string[] Board => Enumerable.Range(0, 3).Select(i => MissionPicker2.GetSlot(i).mission?.id).ToArray();
 
-	// A fresh scene started on a save folder (a new one unless given).
-	static string Start(string dir = null)
-	{
-		dir = StartTests.Fresh(dir);
-		Player.Load();
-		return dir;
-	}
-
 	[Fact]
 	public void J5_TriggersProgressTheBoardAndTheHudIconShowsTheMissionAccomplished()
 	{
-		Start();
+		StartTests.Launch();
 		Player.Line("PlayGame");
 		var screen = Player.Screen();
 		Assert.Contains("text description: Launch once", screen);
@@ -38,7 +30,7 @@ public class MissionTests
 	[Fact]
 	public void J6_TheMissionDebriefCollectsTheMissionRefillsTheBoardAndSavesIt()
 	{
-		var dir = Start();
+		var dir = StartTests.Launch();
 		Player.Line("PlayGame");
 		Player.Line("trigger launch");
 		Player.Line("spawn LastBoss");
@@ -61,7 +53,7 @@ public class MissionTests
 		Assert.DoesNotContain("page sc_missionsInDebrief1", Player.Screen());
 		Player.Line("GotoShopFromGameplayInDebrief");
 		var board = Board;
-		Start(dir);
+		StartTests.Launch(dir);
 		Assert.Equal(board, Board);
 		Assert.Equal(4, Save.numMissionsPicked);
 		Assert.Equal(Mission2State.finished, MissionMaster2.Get("m_tuto").state);
@@ -70,7 +62,7 @@ public class MissionTests
 	[Fact]
 	public void TheBoardTakesTheLowestLevelsOnePerGroupAndNoLockedMission()
 	{
-		Start();
+		StartTests.Launch();
 		// a first start's board is the tutorial lineup: m_tuto (level 0) and two of the level-1 missions
 		var board = Board.Select(MissionMaster2.Get).ToArray();
 		Assert.Contains("m_tuto", Board);
@@ -98,7 +90,7 @@ public class MissionTests
 	[Fact]
 	public void NoMissionIsPickedPastTheCap()
 	{
-		Start();
+		StartTests.Launch();
 		Save.numMissionsAllowed = Save.numMissionsPicked;
 		MissionPicker2.CollectMission(MissionPicker2.GetSlot(0).mission);
 		MissionPicker2.FillMissionLineup();
@@ -112,7 +104,7 @@ public class MissionTests
 	[Fact]
 	public void AMultipleGoalsMissionNeedsEveryGoal()
 	{
-		Start();
+		StartTests.Launch();
 		var m = MissionMaster2.Get("m_stompGummies");
 		m.state = Mission2State.selected;
 		MissionMaster2.Increment("stomp", 3);
@@ -126,7 +118,7 @@ public class MissionTests
 	[Fact]
 	public void ATimedMissionFailsWhenItsTimeRunsOutThenRetriesNextRun()
 	{
-		Start();
+		StartTests.Launch();
 		var m = (TimedMission2) MissionMaster2.Get("m_gummiesFast");
 		m.state = Mission2State.selected;
 		m.CallBeginGameplay();
@@ -152,13 +144,13 @@ public class MissionTests
 	public void TheBoardIsSavedReloadedAndKeptBySaveRefreshesAndLineups()
 	{
 		// The first save refresh of a new player (at its first start) brings the tutorial lineup; later ones keep the board.
-		var dir = Start();
+		var dir = StartTests.Launch();
 		Assert.Contains("m_tuto", Board);
 		Assert.Equal(6, Save.numMissionsAllowed);
 		Player.Line("trigger launch 2");
 		SaveObject.Save();
 		var board = Board;
-		Start(dir);
+		StartTests.Launch(dir);
 		Assert.Equal(board, Board);
 		Assert.Equal(2, MissionMaster2.Get("m_tuto").progress);
 		Player.Line("AddCash");

@@ -17,6 +17,14 @@ public class StartTests
 		return dir;
 	}
 
+	// A fresh scene started on a save folder (a new one unless given), as the Unity player loads it.
+	public static string Launch(string dir = null)
+	{
+		dir = Fresh(dir);
+		Player.Load();
+		return dir;
+	}
+
 	// Starts the game as the README does, in its own process, on these taps, and loads the save it
 	// leaves; returns the screens it printed, after each line's "> line".
 	public static string Start(string dir, params string[] taps)
