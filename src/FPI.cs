@@ -154,13 +154,12 @@ public partial class FPI : MonoBehaviour
             return ret;
         }
         set {
-            var val = value;
             SaveObject.Get<Progress>().bonusPercentAppear1 = new List<float>();
             SaveObject.Get<Progress>().bonusPercentAppear2 = new List<float>();
             int i = -1;
-            while (++i < val.Count) {
-                SaveObject.Get<Progress>().bonusPercentAppear1.Add( val[i].x );
-                SaveObject.Get<Progress>().bonusPercentAppear2.Add( val[i].y );
+            while (++i < value.Count) {
+                SaveObject.Get<Progress>().bonusPercentAppear1.Add( value[i].x );
+                SaveObject.Get<Progress>().bonusPercentAppear2.Add( value[i].y );
             }
         }
     }
@@ -475,7 +474,7 @@ public partial class FPI : MonoBehaviour
 
         if ((float)SaveObject.Get<Times>().lastPinataTick > SaveObject.Get<Times>().now + 60 * 60)
         {
-            SaveObject.Get<Times>().lastPinataTick = (float)SaveObject.Get<Times>().now;
+            SaveObject.Get<Times>().lastPinataTick = SaveObject.Get<Times>().now;
             SaveObject.Get<Times>().pinataReady = true;
         }
     }
@@ -542,7 +541,7 @@ public partial class FPI : MonoBehaviour
             UI.GetPage("sc_pause1").Hide();
         }
         MissionMaster2.ResumeGameplaySession();
-        AudioController.SetCategoryVolume("BGM", 1 / 1);
+        AudioController.SetCategoryVolume("BGM", 1);
         int i = pausedAudios.Count;
         while (i-- > 0)
         {
@@ -647,7 +646,7 @@ public partial class FPI : MonoBehaviour
                 t.inSale = isInSale;
                 t.lastSaleFinishUpdate = lastSaleFinishUpdate;
                 t.saleFinish = saleFinish;
-                t.lastPinataTick = (float)pinataTick;
+                t.lastPinataTick = pinataTick;
                 t.lastNextSaleUpdate = lastNextUpdate;
                 t.nextSale = nextSale;
                 t.lastChestOpened = lastChestOpened;
@@ -1953,7 +1952,7 @@ public partial class FPI : MonoBehaviour
 
     public void ShowMySelectClip(UIItem itm)
     {
-        ((itm.transform.FindChild("selected")).GetComponent<Renderer>()).enabled = true;
+        itm.transform.FindChild("selected").GetComponent<Renderer>().enabled = true;
         CardFlipPrevent = true;
         PuppetMaster.WaitToDo(delegate () {
             CardFlipPrevent = false;
@@ -1962,7 +1961,7 @@ public partial class FPI : MonoBehaviour
 
     public void HideMySelectClip(UIItem itm)
     {
-        ((itm.transform.FindChild("selected")).GetComponent<Renderer>()).enabled = false;
+        itm.transform.FindChild("selected").GetComponent<Renderer>().enabled = false;
     }
 
     public static void UpdateConsumableDisplay()

@@ -47,7 +47,7 @@ public class MissionPageForDebrief : MonoBehaviour {
 		missionToVerify++;
 		// Checks slots 0..2 in turn; collecting a mission makes "missionFinished" fire, which
 		// resumes the scan at the next slot.
-		if (missionToVerify >= 3) {
+		if (missionToVerify >= MissionPicker2.numberOfMissions) {
 			AllMissionsVerified();
 		} else {
 			var m = MissionPicker2.GetSlot(missionToVerify).mission;
