@@ -2871,10 +2871,10 @@ public partial class FPI : MonoBehaviour
                 return;
         }
 
-        var instermed = SaveObject.Get<MissionSave>().numMissionsAllowed - SaveObject.Get<MissionSave>().numMissionsPicked;
+        var missionsQueued = SaveObject.Get<MissionSave>().numMissionsAllowed - SaveObject.Get<MissionSave>().numMissionsPicked;
         if (SaveObject.Get<Progress>().reachedBag || SaveObject.Get<Progress>().ngp > 0)
         {
-            if (instermed > 0)
+            if (missionsQueued > 0)
                 UI.GetPage("nextmissions").Show(instant);
             else
                 UI.GetPage("nextmissions").Hide(instant);
@@ -2893,14 +2893,14 @@ public partial class FPI : MonoBehaviour
                 UI.Get("nextmissions", true).GetComponentInChildren<tk2dTextMesh>().transform.DOScale(1f, .2f).SetEase(Ease.OutQuad);
                 UI.Get("nextmissions", true).GetComponentInChildren<tk2dTextMesh>().DOSpriteColor(colnextmissions2, .4f).SetEase(Ease.InSine);
             }
-            if (instermed < 2)
-                UI.Get<tk2dTextMesh>("descriptionForMissionQueue").text = "+" + instermed + " " + LocalizationManager.GetTermTranslation("missions queued desc");
+            if (missionsQueued < 2)
+                UI.Get<tk2dTextMesh>("descriptionForMissionQueue").text = "+" + missionsQueued + " " + LocalizationManager.GetTermTranslation("missions queued desc");
             else
-                UI.Get<tk2dTextMesh>("descriptionForMissionQueue").text = "+" + instermed + " " + LocalizationManager.GetTermTranslation("missions queued plural desc");
+                UI.Get<tk2dTextMesh>("descriptionForMissionQueue").text = "+" + missionsQueued + " " + LocalizationManager.GetTermTranslation("missions queued plural desc");
         }
         else
         {
-            if (instermed > 0)
+            if (missionsQueued > 0)
                 UI.GetPage("nextmissions1").Show(instant);
             else
                 UI.GetPage("nextmissions1").Hide(instant);
@@ -2919,10 +2919,10 @@ public partial class FPI : MonoBehaviour
                 UI.Get("nextmissions1", true).GetComponentInChildren<tk2dTextMesh>().transform.DOScale(1f, .2f).SetEase(Ease.OutQuad);
                 UI.Get("nextmissions1", true).GetComponentInChildren<tk2dTextMesh>().DOSpriteColor(colnextmissions2, .4f).SetEase(Ease.InSine);
             }
-            if (instermed < 2)
-                UI.Get<tk2dTextMesh>("descriptionForMissionQueue1").text = "+" + instermed + " " + LocalizationManager.GetTermTranslation("missions queued desc");
+            if (missionsQueued < 2)
+                UI.Get<tk2dTextMesh>("descriptionForMissionQueue1").text = "+" + missionsQueued + " " + LocalizationManager.GetTermTranslation("missions queued desc");
             else
-                UI.Get<tk2dTextMesh>("descriptionForMissionQueue1").text = "+" + instermed + " " + LocalizationManager.GetTermTranslation("missions queued plural desc");
+                UI.Get<tk2dTextMesh>("descriptionForMissionQueue1").text = "+" + missionsQueued + " " + LocalizationManager.GetTermTranslation("missions queued plural desc");
         }
         if (MissionPicker2.hasMission)
         {
@@ -3500,7 +3500,7 @@ public partial class FPI : MonoBehaviour
     public void UpdateMissionQueueShownPause ()
     {
         bool instant = true;
-        int instermed = SaveObject.Get<MissionSave>().numMissionsAllowed - SaveObject.Get<MissionSave>().numMissionsPicked;
+        int missionsQueued = SaveObject.Get<MissionSave>().numMissionsAllowed - SaveObject.Get<MissionSave>().numMissionsPicked;
         if (MissionMaster2.Get("achiev_15_title").state == Mission2State.accomplished
             && SaveObject.Get<MissionSave>().numMissionsPicked >= 104
             && !MissionPicker2.hasMission)
@@ -3512,25 +3512,25 @@ public partial class FPI : MonoBehaviour
         }
         if (SaveObject.Get<Progress>().reachedBag || SaveObject.Get<Progress>().ngp > 0)
         {
-            if (instermed > 0)
+            if (missionsQueued > 0)
                 UI.GetPage("nextmissionsPause").Show(instant);
             else
                 UI.GetPage("nextmissionsPause").Hide(instant);
-            if (instermed <= 1)
-                UI.Get<tk2dTextMesh>("descriptionForMissionQueuePause").text = "+" + instermed + " " + LocalizationManager.GetTermTranslation("missions queued desc");
+            if (missionsQueued <= 1)
+                UI.Get<tk2dTextMesh>("descriptionForMissionQueuePause").text = "+" + missionsQueued + " " + LocalizationManager.GetTermTranslation("missions queued desc");
             else
-                UI.Get<tk2dTextMesh>("descriptionForMissionQueuePause").text = "+" + instermed + " " + LocalizationManager.GetTermTranslation("missions queued plural desc");
+                UI.Get<tk2dTextMesh>("descriptionForMissionQueuePause").text = "+" + missionsQueued + " " + LocalizationManager.GetTermTranslation("missions queued plural desc");
         }
         else
         {
-            if (instermed > 0)
+            if (missionsQueued > 0)
                 UI.GetPage("nextmissionsPause1").Show(instant);
             else
                 UI.GetPage("nextmissionsPause1").Hide(instant);
-            if (instermed <= 1)
-                UI.Get<tk2dTextMesh>("descriptionForMissionQueuePause1").text = "+" + instermed + " " + LocalizationManager.GetTermTranslation("missions queued desc");
+            if (missionsQueued <= 1)
+                UI.Get<tk2dTextMesh>("descriptionForMissionQueuePause1").text = "+" + missionsQueued + " " + LocalizationManager.GetTermTranslation("missions queued desc");
             else
-                UI.Get<tk2dTextMesh>("descriptionForMissionQueuePause1").text = "+" + instermed + " " + LocalizationManager.GetTermTranslation("missions queued plural desc");
+                UI.Get<tk2dTextMesh>("descriptionForMissionQueuePause1").text = "+" + missionsQueued + " " + LocalizationManager.GetTermTranslation("missions queued plural desc");
         }
 
         if (MissionPicker2.hasMission)

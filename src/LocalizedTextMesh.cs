@@ -141,19 +141,19 @@ public class LocalizedTextMesh : MonoBehaviour {
 	}
 
 	void UpdateColor () {
-		var g0 = GetComponent<tk2dTextMesh>();
-		if(g0){
-			var g = gameObject.GetComponent<TextMesh>();
+		var tk2dMesh = GetComponent<tk2dTextMesh>();
+		if(tk2dMesh){
+			var textMesh = gameObject.GetComponent<TextMesh>();
 			var cif = gameObject.GetComponent<CustomColorIfForeign>();
-			if(g){
+			if(textMesh){
 				// The text colour is kept before being overwritten; a CustomColorIfForeign colour
 				// wins, and the tk2d colour is copied only for the "basic" and "sauceu" fonts.
 				if(cif != null){
-					cif.initialColor = g.color;
+					cif.initialColor = textMesh.color;
 				}
-				g.color = (cif != null) ? cif.color :
-				(g0.font.name.Contains("basic") || g0.font.name.Contains("sauceu") ?
-				                                 g0.color : g.color);
+				textMesh.color = (cif != null) ? cif.color :
+				(tk2dMesh.font.name.Contains("basic") || tk2dMesh.font.name.Contains("sauceu") ?
+				                                 tk2dMesh.color : textMesh.color);
 			}
 		}
 	}

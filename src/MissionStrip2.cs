@@ -78,7 +78,7 @@ public class MissionStrip2 : MonoBehaviour
 	void OnCollect(){
 		if(!gameObject.activeInHierarchy)return; 
 		PuppetMaster.WaitToDo(() => {
-			if(this.cen != null){
+			if(cen != null){
 				cen.enabled = true;
 			}
 			Master.caller.Listen("refreshMissions", OnRefreshMissions); 
@@ -133,7 +133,7 @@ public class MissionStrip2 : MonoBehaviour
 		if(total > 4){
 			Loto.isSuper = true; 
 		}
-		int nnn = total + 1; 
+		int card = total + 1; 
 		if(SaveObject.Get<Progress>().reachedBag || SaveObject.Get<Progress>().ngp > 0)
 		{
 			PuppetMaster.WaitToDo(() =>
@@ -155,16 +155,16 @@ public class MissionStrip2 : MonoBehaviour
 		                      {
 			UIControl.canControl = true; 
 		}, 60);
-		// This loop runs total times, with nn going from total down to 1. For total 3, flips 3, 2
+		// This loop runs total times, with number going from total down to 1. For total 3, flips 3, 2
 		// and 1 are scheduled at 15, 10 and 5 ticks.
-		while(nnn-->1){
-			int nn = nnn; 
+		while(card-->1){
+			int number = card; 
 
 			PuppetMaster.WaitToDo(() => {
 				AudioController.Play("BB3_SFX_Card_Flips"); 
-				FPI.inst.OpenCard(transform.FindChild("content/reward/card").position, nn, total);
+				FPI.inst.OpenCard(transform.FindChild("content/reward/card").position, number, total);
 				GetComponentInChildren<MissionTier>().decrease(); 
-			}, nnn * 5); 
+			}, card * 5); 
 		}
 		
 	}

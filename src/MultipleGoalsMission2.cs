@@ -93,26 +93,26 @@ public class MultipleGoalsMission2 : Mission2 {
 	/// </summary>
 	public override float amountLeft{
 		get{
-			float lef = Mathf.Min(progress, goal); 
-			float goa = goal; 
+			float done = Mathf.Min(progress, goal); 
+			float total = goal; 
 			for(int i = triggers.Count; i-->0;)
 			{
-				lef += Mathf.Min(this[triggers[i]], goals[i]); 
-				goa += goals[i];
+				done += Mathf.Min(this[triggers[i]], goals[i]); 
+				total += goals[i];
 			}
-			return goa - lef; 
+			return total - done; 
 		}
 	}
 	public override float progressPercent{
 		get{
-			float lef = Mathf.Min(progress, goal); 
-			float goa = goal; 
+			float done = Mathf.Min(progress, goal); 
+			float total = goal; 
 			for(int i = triggers.Count; i-->0;)
 			{
-				lef += Mathf.Min(this[triggers[i]], goals[i]); 
-				goa += goals[i];
+				done += Mathf.Min(this[triggers[i]], goals[i]); 
+				total += goals[i];
 			}
-			return lef / goa; 
+			return done / total; 
 		}
 	}
 
