@@ -7,5 +7,5 @@ public class KongStats
 	public bool bc, wantCloud;
 	public long earn, earn2, earn3;
 	public int version;
-	public long spent; // only copied
+	public long spent;
 }

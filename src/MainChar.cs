@@ -39,10 +39,10 @@ public class MainChar : Base
 		FPI.inst.ShowDebrief();
 	}
 
-	// The camera centres on the character in a seconds.
-	public void centerBurrito(int a) { GameHelper.instance.shaker.target.DOLocalMoveX(x, a); }
-	public void centerBurrito3(int a) { centerBurrito(a); }
-	public void centerBurrito4(int a) { centerBurrito(a); }
+	// The camera centres on the character in that many seconds.
+	public void centerBurrito(int seconds) { GameHelper.instance.shaker.target.DOLocalMoveX(x, seconds); }
+	public void centerBurrito3(int seconds) { centerBurrito(seconds); }
+	public void centerBurrito4(int seconds) { centerBurrito(seconds); }
 
 	public void EndChili()
 	{
@@ -80,9 +80,9 @@ public class MainChar : Base
 		pup.WaitToDo(() => stomping = false, 30, "stomp");
 	}
 
-	public void SlowMoInstant(float a, int frames, float b)
+	public void SlowMoInstant(float timeScale, int frames, float b)
 	{
-		Time.timeScale = a;
+		Time.timeScale = timeScale;
 		PuppetMaster.WaitToDo(() => Time.timeScale = 1, frames, "slowMo");
 	}
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-/// <summary>Type name not visible in the code (only `MovieClip.clip`): invented.</summary>
+/// <summary>A movie clip's timeline (MovieClip.clip): its playhead and the frame events of its labels.</summary>
 public class MovieClipTimeline
 {
 	// Frame labels and the frame event each raises eventFrame frames after it.

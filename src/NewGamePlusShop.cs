@@ -18,10 +18,10 @@ public class NewGamePlusShop : MonoBehaviour
 		FPI.inst.NewGamePlusActivate3();
 	}
 
-	// b: the gauge moves instead of jumping.
-	public void UpdateDust(bool b)
+	// animate: the gauge moves instead of jumping.
+	public void UpdateDust(bool animate)
 	{
 		var p = SaveObject.Get<Progress>();
-		GetComponentInChildren<CandyBar>().UpdateGauge((int)p.candiesTotal, FPI.amountOfAssignedCandies, (long)p.candyDust, !b);
+		GetComponentInChildren<CandyBar>().UpdateGauge((int)p.candiesTotal, FPI.amountOfAssignedCandies, (long)p.candyDust, !animate);
 	}
 }

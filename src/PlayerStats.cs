@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-/// <summary>Type name not visible in the code (only `GameMaster.playerStats`): invented.</summary>
+/// <summary>The current run's stats (GameMaster.playerStats).</summary>
 public class PlayerStats
 {
 	public List<SpecialEvent> specialEvents = new List<SpecialEvent>();

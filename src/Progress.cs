@@ -23,7 +23,7 @@ public class Progress
 		opponents5Available, isStrengthUnlocked, isCakeCarverUnlocked, isCopControlUnlocked, isCorruptedCopsUnlocked,
 		isLuckyGummyUnlocked, isBodyBuildingUnlocked, isLuckUnlocked, isBarrelUnlocked, isFlappyUnlocked, isCactusUnlocked,
 		isDrillUnlocked, opponentsAvailable, portalOpenedOnce, isStompInDoorUnlocked;
-	// only copied across SaveObject.NewGame() in FPI.NewGamePlusActivate3: type not determined by usage
+	// kept across a new game plus (FPI.NewGamePlusActivate3)
 	public bool showNyan, drillHit, adGummy, flashUnlocked;
 	public List<string> unlockedRecipes = new List<string>(), listOfCaughtSpecials = new List<string>();
 }

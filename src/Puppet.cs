@@ -44,11 +44,11 @@ public class Puppet : MonoBehaviour
 
 	public void Pool() => gameObject.SetActive(false);
 
-	// act runs while key is held: not before a frames have passed, then at most once every b + 1 frames.
-	public void RegisterControl(InputPhase phase, KeyCode key, Action act, string id, int a, int b)
+	// act runs while key is held: not before wait frames have passed, then at most once every cooldown + 1 frames.
+	public void RegisterControl(InputPhase phase, KeyCode key, Action act, string id, int wait, int cooldown)
 	{
 		if(id != null) controls.RemoveAll(c => c.id == id);
-		controls.Add(new Control { key = key, act = act, id = id, wait = a, cooldown = b });
+		controls.Add(new Control { key = key, act = act, id = id, wait = wait, cooldown = cooldown });
 	}
 
 	internal void UnRegisterControl(KeyCode key, Action act) => controls.RemoveAll(c => c.key == key && c.act == act);

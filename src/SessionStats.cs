@@ -1,4 +1,4 @@
-/// <summary>Type name not visible in the code (only `GameMaster.sessionStats`): invented.</summary>
+/// <summary>The session's stats (GameMaster.sessionStats).</summary>
 public class SessionStats
 {
 	public string currentChar;

@@ -1,13 +1,13 @@
 using UnityEngine;
 using DG.Tweening;
 
-/// <summary>Type name not visible in the code (only `GameHelper.instance.shaker`): invented.</summary>
+/// <summary>The camera shake (GameHelper.shaker).</summary>
 public class Shaker
 {
 	internal Transform target;
 
-	public void Shock(float duration, Vector2 amplitude, int a, float b)
+	public void Shock(float duration, Vector2 amplitude, int vibrato, float b)
 	{
-		target.DOShakePosition(duration, Mathf.Max(amplitude.x, amplitude.y), a);
+		target.DOShakePosition(duration, Mathf.Max(amplitude.x, amplitude.y), vibrato);
 	}
 }

@@ -59,21 +59,21 @@ public static class UI
 		return go;
 	}
 
-	// b false: null when no such item exists yet (existence checks); b true: the item is expected.
-	public static UIItem Get(string name, bool b = false)
+	// Unless expected, null when no such item exists yet (existence checks).
+	public static UIItem Get(string name, bool expected = false)
 	{
-		var go = Find(name, b);
+		var go = Find(name, expected);
 		return go == null ? null : go.GetComponent<UIItem>();
 	}
 
 	public static T Get<T>(string name) where T : Component => Find(name, true).GetComponent<T>();
 
-	// b true preloads a missing page; an object that was not a page yet becomes one, hidden.
-	public static UIPage GetPage(string name, bool b = true)
+	// A missing page is preloaded, or null without preload; an object that was not a page yet becomes one, hidden.
+	public static UIPage GetPage(string name, bool preload = true)
 	{
 		var go = Find(name, false);
 		if(go == null){
-			if(!b) return null;
+			if(!preload) return null;
 			PreloadPage(name);
 			go = Registered(name).gameObject;
 		}

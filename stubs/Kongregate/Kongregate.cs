@@ -6,7 +6,7 @@ public class KongregateAPI
     public static KongregateAPI GetAPI() => api;
     public KongregateMobile Mobile { get; } = new KongregateMobile();
 }
-/// <summary>Type name not visible in the code (only `KongregateAPI.GetAPI().Mobile`): invented.</summary>
+/// <summary>The SDK's mobile part (KongregateAPI.GetAPI().Mobile).</summary>
 public class KongregateMobile
 {
     public void OpenKongregateWindow() => UnityEngine.Debug.Log("Kongregate window: home");
