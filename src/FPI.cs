@@ -622,16 +622,16 @@ public partial class FPI : MonoBehaviour
                 var lastNextUpdate = t.lastNextSaleUpdate;
                 var saleFinish = t.saleFinish;
                 var lastSaleFinishUpdate = t.lastSaleFinishUpdate;
-                var now2 = t.lastTotalTimeUpdate;
+                var lastTotalTimeUpdate = t.lastTotalTimeUpdate;
                 var isInSale = t.inSale;
                 var quality = s.quality;
-                var lan = s.language;
+                var language = s.language;
                 var sfx = s.SFXVol;
                 var bgm = s.BGMVol;
-                var add = t.addedTime;
-                var wil = (int)p.willDoubleMoney;
+                var addedTime = t.addedTime;
+                var willDoubleMoney = (int)p.willDoubleMoney;
 
-                bool nPin = (bool)k.bg, nana = (bool)k.na, nSup = (bool)k.sp, rea = (bool)t.pinataReady;
+                bool nPin = (bool)k.bg, nana = (bool)k.na, nSup = (bool)k.sp, pinataReady = (bool)t.pinataReady;
 
                 SaveObject.Load("");
                 p = SaveObject.Get<Progress>();
@@ -641,8 +641,8 @@ public partial class FPI : MonoBehaviour
                 k.bg = nPin;
                 k.na = nana;
                 k.sp = nSup;
-                p.willDoubleMoney = wil;
-                t.lastTotalTimeUpdate = now2;
+                p.willDoubleMoney = willDoubleMoney;
+                t.lastTotalTimeUpdate = lastTotalTimeUpdate;
                 t.inSale = isInSale;
                 t.lastSaleFinishUpdate = lastSaleFinishUpdate;
                 t.saleFinish = saleFinish;
@@ -658,12 +658,12 @@ public partial class FPI : MonoBehaviour
                 t.cwBias = cwBias;
                 t.cwTime = cwTime;
                 t.now = now;
-                t.addedTime = add;
-                t.pinataReady = rea;
+                t.addedTime = addedTime;
+                t.pinataReady = pinataReady;
                 s.quality = quality;
                 //Translate
-                var changeLang = s.language != lan;
-                s.language = lan;
+                var changeLang = s.language != language;
+                s.language = language;
                 if (changeLang) SetLanguage();
                 s.SFXVol = sfx;
                 s.BGMVol = bgm;
@@ -3144,7 +3144,7 @@ public partial class FPI : MonoBehaviour
         var kong = SaveObject.Get<KongStats>();
         var sett = SaveObject.Get<Settings>();
         var time = SaveObject.Get<Times>();
-        var lastProg = MissionMaster2.Get("achiev_04_title").progress;
+        var prog04 = MissionMaster2.Get("achiev_04_title").progress;
         var prog18 = MissionMaster2.Get("achiev_18_title").progress;
         var prog19 = MissionMaster2.Get("achiev_19_title").progress;
         var lastNgp = prog.ngp + 1;
@@ -3169,26 +3169,26 @@ public partial class FPI : MonoBehaviour
         var lastWasInSale = prog.wasInSale;
         var lastFlashUnlocked = prog.flashUnlocked;
         var lastKongSpent = kong.spent;
-        var lastKongEarn = kong.earn2;
-        var lastKongEarn2 = kong.earn3;
+        var lastEarn2 = kong.earn2;
+        var lastEarn3 = kong.earn3;
         var lastClickedMissions = prog.clickedMissions;
-        var lastKongEarn3 = kong.earn;
+        var lastEarn = kong.earn;
         var lastCatchedObjects = prog.listOfCaughtSpecials;
-        var lastMods = prog.unlockedMods;
-        var lastMods2 = prog.activeMods;
+        var lastUnlockedMods = prog.unlockedMods;
+        var lastActiveMods = prog.activeMods;
         bool nana = (bool)kong.na, bg = (bool)kong.bg, sp = (bool)kong.sp,
             dc = (bool)kong.dc;
         int nP = (int)kong.nP, nSP = (int)kong.nSP;
         int pb = (int)kong.pb;
-        var lastbuy = prog.buffedOut || prog.previouslyBuffedOut;
+        var lastBuffedOut = prog.buffedOut || prog.previouslyBuffedOut;
         var lastTokenPoints = currentTokens;
         float lastBGM = sett.BGMVol, lastSFX = sett.SFXVol;
         int lastLang = sett.language, lastQuality = sett.quality;
         var lastdust = (long)prog.candyDust;
         bool lastpush = sett.pushNotifications, lastnoti = sett.notRegistered;
-        float lastSaleS = time.nextSale, lastSaleSF = time.lastNextSaleUpdate;
-        float lastSalef = time.saleFinish, lastSalefF = time.lastSaleFinishUpdate;
-        float lastbest = (float)prog.bestDistance, lastbestf = (float)prog.bestDistanceRift;
+        float lastNextSale = time.nextSale, lastNextSaleUpdate = time.lastNextSaleUpdate;
+        float lastSaleFinish = time.saleFinish, lastSaleFinishUpdate = time.lastSaleFinishUpdate;
+        float lastBestDistance = (float)prog.bestDistance, lastBestDistanceRift = (float)prog.bestDistanceRift;
         var lastchars = prog.characters;
         bool isInSale = time.inSale;
         List<string> lastflashsold = time.flashSold;
@@ -3199,14 +3199,14 @@ public partial class FPI : MonoBehaviour
         sett = SaveObject.Get<Settings>();
         time = SaveObject.Get<Times>();
 
-        prog.unlockedMods = lastMods;
-        prog.activeMods = lastMods2;
+        prog.unlockedMods = lastUnlockedMods;
+        prog.activeMods = lastActiveMods;
         time.flashSold = lastflashsold;
         time.inSale = isInSale;
-        time.lastSaleFinishUpdate = lastSalefF;
-        time.saleFinish = lastSalef;
-        time.lastNextSaleUpdate = lastSaleSF;
-        time.nextSale = lastSaleS;
+        time.lastSaleFinishUpdate = lastSaleFinishUpdate;
+        time.saleFinish = lastSaleFinish;
+        time.lastNextSaleUpdate = lastNextSaleUpdate;
+        time.nextSale = lastNextSale;
 
         sett.notRegistered = lastnoti;
         sett.pushNotifications = lastpush;
@@ -3234,8 +3234,8 @@ public partial class FPI : MonoBehaviour
         prog.polloPlayed = lastPolloPlayed;
         prog.candyDust = lastdust;
         prog.recipePieces = pieces;
-        prog.bestDistanceRift = lastbestf;
-        prog.bestDistance = lastbest;
+        prog.bestDistanceRift = lastBestDistanceRift;
+        prog.bestDistance = lastBestDistance;
         prog.firstTimedPinata = true;
 
         prog.ngp = lastNgp;
@@ -3262,7 +3262,7 @@ public partial class FPI : MonoBehaviour
         prog.isFlappyUnlocked = true;
         prog.isCactusUnlocked = true;
         prog.isDrillUnlocked = true;
-        prog.previouslyBuffedOut = lastbuy;
+        prog.previouslyBuffedOut = lastBuffedOut;
         prog.isLuckyGummyUnlocked = true;
 
         prog.opponentsAvailable = true;
@@ -3286,8 +3286,8 @@ public partial class FPI : MonoBehaviour
         kong.sp = sp;
         kong.dc = dc;
         kong.pb = pb;
-        kong.earn2 = lastKongEarn;
-        kong.earn3 = lastKongEarn2;
+        kong.earn2 = lastEarn2;
+        kong.earn3 = lastEarn3;
         ShowTimeTravelCutscene();
         GameHelper.SetAddGummySpawnTime();
         MissionMaster2.Call("timeTravel");
@@ -3298,7 +3298,7 @@ public partial class FPI : MonoBehaviour
         time.lastPinataTick = 0;
         SaveObject.Get<MissionSave>().numMissionsAllowed = 3;
         MissionMaster2.Unlock("newGamePlus");
-        MissionMaster2.Get("achiev_04_title").progress = lastProg;
+        MissionMaster2.Get("achiev_04_title").progress = prog04;
         MissionMaster2.Get("achiev_18_title").progress = prog18;
         MissionMaster2.Get("achiev_19_title").progress = prog19;
         MissionMaster2.Set("numLaunchador", 2);

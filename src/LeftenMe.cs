@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Moves objects individually so that their left boundary is at their realtive origin
+// Moves objects individually so that their left boundary is at their relative origin
 public class LeftenMe : MonoBehaviour {
   private Renderer[] allRenderers;
   private float originalX;
